@@ -276,7 +276,14 @@ namespace LANNOTRA
                 ClientInterface client = GetClient((short)Var.InterfaceType.UartInterface, port);
                 if (client != null)
                 {
-                    client._IOPort.ParityReplace = (byte)'F';
+                    try
+                    {
+                        client._IOPort.ParityReplace = (byte)'F';
+                    }
+                    catch (NotImplementedException)
+                    {
+                        // Mono's SerialPort has no parity replacement
+                    }
                     client._IOPort.DataBits = databit;
                     if (stopbit == 1)
                         client._IOPort.StopBits = StopBits.One;

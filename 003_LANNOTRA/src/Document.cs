@@ -392,7 +392,7 @@ namespace LANNOTRA {
 									newZIO1.useParity = paritybit ; 
 									newZIO1.useStopBit = stopbit ; 
 									ini.ReadINI( ckey  ,    "DeviceName" , "0" , ref tmp);
-									newZIO1.module.ID=tmp; 
+									newZIO1.module.ID=tmp.Substring(2);   // written as "I-" or "M-" + ID 
 									ini.ReadINI( ckey ,    "Description" , "0" , ref tmp);
 									newZIO1.module.ioDescr=tmp;
 									ini.ReadINI( ckey ,    "IOType" , "0" , ref tmp);

@@ -336,6 +336,8 @@ namespace LANNOTRA
 										searchedIO.useParity = 0 ;
 										searchedIO.useStopBit = 1 ;
 										searchedIO.useChecksum = 1 ;
+										IOAPI.uart_ChangeFormat(instance , (byte) searchedIO.useDataBit , (byte) searchedIO.useParity ,  (byte) searchedIO.useStopBit ) ;
+										retShort = Protocol.Protocol.GetModuleName(searchedIO,ref retStr);
 										if (retShort ==0 && retStr.Length > 3 ) {
 											searchedIO.module.ID = retStr;							// get module name
 											AddIOToSearchPort(searchedIO);							// add it to portlist
@@ -353,6 +355,8 @@ namespace LANNOTRA
 										searchedIO.useParity = 0 ;
 										searchedIO.useStopBit = 2 ;
 										searchedIO.useChecksum = 1 ;
+										IOAPI.uart_ChangeFormat(instance , (byte) searchedIO.useDataBit , (byte) searchedIO.useParity ,  (byte) searchedIO.useStopBit ) ;
+										retShort = Protocol.Protocol.GetModuleName(searchedIO,ref retStr);
 										if (retShort ==0 && retStr.Length > 3 ) {
 											searchedIO.module.ID = retStr;							// get module name
 											AddIOToSearchPort(searchedIO);							// add it to portlist
@@ -370,6 +374,8 @@ namespace LANNOTRA
 										searchedIO.useParity = 2 ;
 										searchedIO.useStopBit = 1 ;
 										searchedIO.useChecksum = 1 ;
+										IOAPI.uart_ChangeFormat(instance , (byte) searchedIO.useDataBit , (byte) searchedIO.useParity ,  (byte) searchedIO.useStopBit ) ;
+										retShort = Protocol.Protocol.GetModuleName(searchedIO,ref retStr);
 										if (retShort ==0 && retStr.Length > 3 ) {
 											searchedIO.module.ID = retStr;							// get module name
 											AddIOToSearchPort(searchedIO);							// add it to portlist
@@ -387,6 +393,8 @@ namespace LANNOTRA
 										searchedIO.useParity = 1 ;
 										searchedIO.useStopBit = 1 ;
 										searchedIO.useChecksum = 1 ;
+										IOAPI.uart_ChangeFormat(instance , (byte) searchedIO.useDataBit , (byte) searchedIO.useParity ,  (byte) searchedIO.useStopBit ) ;
+										retShort = Protocol.Protocol.GetModuleName(searchedIO,ref retStr);
 										if (retShort ==0 && retStr.Length > 3 ) {
 											searchedIO.module.ID = retStr;							// get module name
 											AddIOToSearchPort(searchedIO);							// add it to portlist
