@@ -3,10 +3,9 @@
  * Mono's SerialPort reads and sets the modem lines (RTS, DTR, CTS, DSR) with ioctl; a pseudo-terminal
  * has none and refuses with ENOTTY. Preloaded (LD_PRELOAD), this library lets those calls succeed:
  * set lines are taken, and the lines read are all up.
- * A pseudo-terminal also drops the parity bits of c_cflag, and Mono refuses a setting that does not
- * read back. Here the parity set is kept in two input flags that are of no effect on a raw
- * pseudo-terminal (INPCK: parity, IMAXBEL: odd), where the module stand-in reads it, and is read
- * back as it was set.
+ * A pseudo-terminal also drops the parity bit of c_cflag, and glibc then refuses the setting.
+ * Here the parity set is kept in two input flags that are of no effect on a raw pseudo-terminal
+ * (INPCK: parity, IMAXBEL: odd), where the module stand-in reads it, and is read back as it was set.
  */
 #define _GNU_SOURCE
 #include <dlfcn.h>
@@ -45,6 +44,7 @@ int tcsetattr(int fd, int action, const struct termios *t)
         real_tcsetattr = (int (*)(int, int, const struct termios *))dlsym(RTLD_NEXT, "tcsetattr");
     struct termios copy = *t;
     copy.c_iflag &= ~(MARK_PARITY | MARK_ODD);
+    copy.c_cflag &= ~(PARENB | PARODD);
     if (t->c_cflag & PARENB)
         copy.c_iflag |= MARK_PARITY | ((t->c_cflag & PARODD) ? MARK_ODD : 0);
     return real_tcsetattr(fd, action, &copy);

@@ -1,0 +1,275 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace LANNOTRA.Tests
+{
+    public class DIOLine : ModuleLine
+    {
+        public const string Modules = @"[
+            {""address"": 1, ""id"": ""7050"", ""protocol"": ""dcon"", ""baud"": 6, ""firmware"": ""B2.00"", ""di"": [0, 0, 0, 0, 0, 0, 0]},
+            {""address"": 3, ""id"": ""7050"", ""protocol"": ""rtu"", ""baud"": 6, ""di"": [0, 1, 0, 0, 0, 0, 0]}]";
+
+        public DIOLine() : base(Modules) { }
+    }
+
+    public class DIOTests : IClassFixture<DIOLine>
+    {
+        private readonly DIOLine line;
+
+        public DIOTests(DIOLine line)
+        {
+            this.line = line;
+        }
+
+        private static Config_DIO Online(short address = 1, short protocol = 0)
+        {
+            return new Config_DIO(Dialogs.Module("7050", address, 6, protocol), false);
+        }
+
+        private static uint DO(Config_DIO dio)
+        {
+            uint value = 0;
+            Assert.Equal(0, dio.ReadDO(ref value, new byte[dio.DOCh]));
+            return value;
+        }
+
+        private static void Open(CIO io, bool offline, Action<Form> work)
+        {
+            Dialogs.Open("DIO.dll", io, offline, work);
+        }
+
+        [Fact]
+        public void DialogWritesADOChannelAndReadsItBack()
+        {
+            Open(Dialogs.Module("7050", 1, 6), false, form =>
+            {
+                Assert.Equal("7050Firmware[B200]", form.Text);
+                Assert.Equal("9600", Dialogs.Find(form, "cboBaudrate").Text);
+                CheckBox[] btnDO = Dialogs.Get<CheckBox[]>(form, "btnDO");
+                Dialogs.Activate(form, "frmDIO_Activated", 300);
+                Dialogs.Call(form, "DOButtonHandler", btnDO[3], EventArgs.Empty);
+                Dialogs.Activate(form, "frmDIO_Activated", 300);
+                Assert.Equal("00000008h", Dialogs.Find(form, "lbDOValue").Text);
+                Assert.True(btnDO[3].Checked);
+                Dialogs.Call(form, "DOButtonHandler", btnDO[3], EventArgs.Empty);
+            });
+            Assert.Equal(0u, DO(Online()));
+        }
+
+        [Fact]
+        public void EventLogListsCommandsAndSavesAndClearsThem()
+        {
+            Open(Dialogs.Module("7050", 1, 6), false, form =>
+            {
+                Dialogs.Activate(form, "frmDIO_Activated", 100);
+                ((CheckBox)Dialogs.Find(form, "ckLogOption")).Checked = true;
+                Dialogs.Click(form, "btnClrLatch");
+                ListBox events = (ListBox)Dialogs.Find(form, "lstEvent");
+                Assert.Contains(events.Items.Cast<string>(), item => item.Contains("Clear DI Latch[ $01C ]"));
+                DateTime before = DateTime.Now;
+                Dialogs.Click(form, "btnSaveEvent");
+                string log = Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "log"), "7050_Log_*.txt")
+                    .Single(file => File.GetLastWriteTime(file) >= before.AddSeconds(-1));
+                Assert.Contains("Clear DI Latch[ $01C ]", File.ReadAllText(log));
+                Dialogs.Click(form, "btnClear");
+                Assert.Empty(events.Items);
+            });
+        }
+
+        [Fact]
+        public void AboutListsTheVersionsOfDialogSupportAndProtocol()
+        {
+            Open(Dialogs.Module("7050", 1, 6), false, form =>
+            {
+                string[] about = ((ListBox)Dialogs.Find(form, "lstAbout")).Items.Cast<string>().ToArray();
+                Assert.Equal(new[] { "DIO.dll Version :1.0.0.0", "DIO.dll Version :1.0.0.0", "Protocol.dll Version :1.0.0.0" }, about);
+            });
+        }
+
+        [Fact]
+        public void CaptionsAreShownInTheChosenLanguage()
+        {
+            string appPath = AppDomain.CurrentDomain.BaseDirectory;
+            File.WriteAllText(Path.Combine(appPath, "system", "config.ini"), "[OS]\nlanguage=Deutsch\n");
+            File.WriteAllText(Path.Combine(appPath, "language", "UI_Deutsch.ini"), "[LANGUAGE]\nbtnExit=Beenden\ntbDI=Eingänge\n");
+            Utility.UseLanguage = "Deutsch";
+            try
+            {
+                Open(Dialogs.Module("7050", 1, 6), true, form =>
+                {
+                    Assert.Equal("Beenden", Dialogs.Find(form, "btnExit").Text);
+                    Assert.Equal("Eingänge", Dialogs.Find(form, "tbDI").Text);
+                    Assert.Equal("Set", Dialogs.Find(form, "btnSetting").Text);
+                });
+                // the English captions were saved from the dialog
+                Assert.Contains("btnExit=Exit", File.ReadAllText(Path.Combine(appPath, "language", "UI_English.ini")));
+            }
+            finally
+            {
+                Utility.UseLanguage = string.Empty;
+                File.Delete(Path.Combine(appPath, "system", "config.ini"));
+            }
+        }
+
+        [Fact]
+        public void SlotModuleSavesItsConfigurationCommandsWhenTheDialogCloses()
+        {
+            CIO io = Dialogs.Module("7050", 0, 6);
+            io.slotLocate = 0;
+            Open(io, true, form => Assert.False(Dialogs.Find(form, "btnSetting").Enabled));
+            string id = string.Empty;
+            string[] commands = new string[16];
+            Assert.Equal(3, Document.GetSlotAutoConfigCmd(string.Empty, 0, ref id, commands));
+            Assert.Equal("7050", id);
+            Assert.Equal(new[] { "%0000400600", "~00F0", "~003000" }, commands.Take(3));
+            Assert.True(Document.LoadAutoConfigCmd(string.Empty));
+            Assert.Equal(3, Document.configArr[0].ConfigCmd.Count);
+        }
+
+        [Fact]
+        public void ValuesComeAsANumberAndOneBytePerChannel()
+        {
+            Config_DIO dio = Online();
+            dio.WriteDO(0, 1);
+            dio.WriteDO(5, 1);
+            uint value = 0;
+            byte[] bits = new byte[8];
+            Assert.Equal(0, dio.ReadDO(ref value, bits));
+            Assert.Equal(0x21u, value);
+            Assert.Equal(new byte[] { 1, 0, 0, 0, 0, 1, 0, 0 }, bits);
+            dio.WriteDO(0, 0);
+            dio.WriteDO(5, 0);
+            Assert.Equal(0u, DO(dio));
+        }
+
+        [Fact]
+        public void EdgesOfTheInputsSetTheLatchesAndCount()
+        {
+            Config_DIO dio = Online();
+            dio.ClearDILatch();
+            dio.ClearDICnt(2);
+            SetInputs("[0, 0, 1, 0, 0, 0, 0]");
+            SetInputs("[0, 0, 0, 0, 0, 0, 0]");
+            SetInputs("[0, 0, 1, 0, 0, 0, 0]");
+            uint di = 0, hi = 0, lo = 0, count = 0;
+            byte[] bits = new byte[7];
+            Assert.Equal(0, dio.ReadDI(ref di, bits));
+            Assert.Equal(new byte[] { 0, 0, 1, 0, 0, 0, 0 }, bits);
+            dio.ReadDIHiLatch(ref hi, bits);
+            dio.ReadDILoLatch(ref lo, bits);
+            dio.ReadDICnt(2, ref count);
+            Assert.Equal(new uint[] { 4, 4, 4, 2 }, new[] { di, hi, lo, count });
+            Assert.Equal(0, dio.ClearDILatch());
+            Assert.Equal(0, dio.ClearDICnt(2));
+            dio.ReadDIHiLatch(ref hi, bits);
+            dio.ReadDICnt(2, ref count);
+            Assert.Equal(new uint[] { 0, 0 }, new[] { hi, count });
+            SetInputs("[0, 0, 0, 0, 0, 0, 0]");
+        }
+
+        private void SetInputs(string di)
+        {
+            File.WriteAllText(line.ModulesFile, DIOLine.Modules.Replace("\"di\": [0, 0, 0, 0, 0, 0, 0]", "\"di\": " + di));
+            Thread.Sleep(300);
+        }
+
+        [Fact]
+        public void HostWatchdogTimeoutPutsTheSafeValueUntilReset()
+        {
+            Config_DIO dio = Online();
+            dio.WriteDO(1, 1);
+            Assert.Equal(0, dio.SetSafeValue());
+            dio.WriteDO(1, 0);
+            dio.WDTEnabled = true;
+            dio.WDTTimeout = 3;
+            Assert.Equal(0, dio.UpdateWDTTimeoutStatus());
+            dio.WDTEnabled = false;
+            Assert.Equal(0, dio.GetWDTConfig());
+            Assert.True(dio.WDTEnabled);
+            Assert.Equal(3, dio.WDTTimeout);
+            for (int i = 0; i < 6; i++)
+            {
+                Thread.Sleep(100);
+                dio.HostOK();
+            }
+            Assert.False(dio.WDTStatus());
+            Thread.Sleep(600);
+            Assert.True(dio.WDTStatus());
+            Assert.Equal(2u, DO(dio));
+            dio.WDTEnabled = false;
+            dio.UpdateWDTTimeoutStatus();
+            Assert.Equal(0, dio.ResetWDT());
+            Assert.False(dio.WDTStatus());
+            dio.WriteDO(1, 0);
+        }
+
+        [Fact]
+        public void PowerOnValueAndResponseDelayAreStoredAndReadBack()
+        {
+            Config_DIO dio = Online();
+            dio.WriteDO(6, 1);
+            Assert.Equal(0, dio.SetPowerOnValue());
+            dio.WriteDO(6, 0);
+            uint value = 0;
+            byte[] bits = new byte[8];
+            Assert.Equal(0, dio.GetPowerOnValue(ref value, bits));
+            Assert.Equal(0x40u, value);
+            Assert.Equal(1, bits[6]);
+            short delay = 0;
+            Assert.Equal(0, dio.SetDelayTime(12));
+            Assert.Equal(0, dio.GetDelayTime(ref delay));
+            Assert.Equal(12, delay);
+        }
+
+        [Fact]
+        public void NewSettingsMoveTheModuleAndItIsStillReached()
+        {
+            Config_DIO dio = Online();
+            dio.Address = 9;
+            dio.BaudRate = 10;
+            dio.Parity = 2;
+            Assert.Equal(0, dio.UpdateModuleConfig());
+            Assert.Equal(0u, DO(dio));
+            Assert.Equal(0, dio.GetConfig());
+            Assert.Equal(new object[] { 9, 10, 2 }, new object[] { (int)dio.Address, (int)dio.BaudRate, (int)dio.Parity });
+            dio.Address = 1;
+            dio.BaudRate = 6;
+            dio.Parity = 0;
+            Assert.Equal(0, dio.UpdateModuleConfig());
+            Assert.Equal(0u, DO(dio));
+        }
+
+        [Fact]
+        public void ModbusModuleHasDIAndDOAndNoDCONOperations()
+        {
+            Config_DIO dio = Online(3, 1);
+            Assert.Equal(0, dio.WriteDO(2, 1));
+            Assert.Equal(4u, DO(dio));
+            uint di = 0;
+            byte[] bits = new byte[7];
+            Assert.Equal(0, dio.ReadDI(ref di, bits));
+            Assert.Equal(2u, di);
+            Assert.Equal(1, bits[1]);
+            Assert.Equal((short)Var.ErrorCode.ERR_MODBUS_FORMAT, dio.GetPowerOnValue(ref di, bits));
+            dio.WriteDO(2, 0);
+        }
+
+        [Fact]
+        public void OfflineNothingIsReadAndSetChangesTheCIO()
+        {
+            CIO io = Dialogs.Module("7050", 4, 6);
+            Config_DIO dio = new Config_DIO(io, true);
+            uint value = 0;
+            Assert.NotEqual(0, dio.ReadDO(ref value, new byte[8]));
+            dio.Address = 5;
+            dio.Checksum = true;
+            Assert.Equal(0, dio.UpdateModuleConfig());
+            Assert.Equal(new object[] { 5, 1 }, new object[] { (int)io.netAddress, (int)io.useChecksum });
+        }
+    }
+}

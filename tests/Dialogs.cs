@@ -1,0 +1,100 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace LANNOTRA.Tests
+{
+    /// <summary>
+    /// Opens a module's dialog through its plug-in as the program does (Utility.LoadIO) and works it
+    /// from a timer while it is shown; the dialog is closed afterwards.
+    /// </summary>
+    public static class Dialogs
+    {
+        public static void Open(string dll, CIO io, bool offline, Action<Form> work)
+        {
+            Exception failure = null;
+            Timer timer = new Timer { Interval = 200 };
+            timer.Tick += (sender, e) =>
+            {
+                timer.Stop();
+                Form form = Application.OpenForms.Cast<Form>().Last();
+                try
+                {
+                    work(form);
+                }
+                catch (Exception ex)
+                {
+                    failure = ex;
+                }
+                finally
+                {
+                    form.Close();
+                }
+            };
+            timer.Start();
+            bool loaded = Utility.LoadIO(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, dll), io, offline);
+            timer.Dispose();
+            if (failure != null)
+                throw new Exception("in the dialog", failure);
+            Assert.True(loaded);
+        }
+
+        /// <summary>
+        /// The dialog's window is activated, as a window manager does, and its monitor runs for ms
+        /// </summary>
+        public static void Activate(Form form, string handler, int ms)
+        {
+            Timer stop = new Timer { Interval = ms };
+            stop.Tick += (sender, e) => { stop.Stop(); Set(form, "runFlag", false); };
+            stop.Start();
+            Set(form, "activated", false);
+            Call(form, handler, form, EventArgs.Empty);
+            stop.Dispose();
+        }
+
+        public static T Get<T>(object target, string field)
+        {
+            return (T)target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
+        }
+
+        public static void Set(object target, string field, object value)
+        {
+            target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(target, value);
+        }
+
+        public static object Call(object target, string method, params object[] args)
+        {
+            return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
+        }
+
+        /// <summary>
+        /// Clicks a button, on its tab page
+        /// </summary>
+        public static void Click(Form form, string name)
+        {
+            Button button = (Button)Find(form, name);
+            if (button.Parent is TabPage)
+                ((TabControl)button.Parent.Parent).SelectedTab = (TabPage)button.Parent;
+            button.PerformClick();
+        }
+
+        public static Control Find(Form form, string name)
+        {
+            return form.Controls.Find(name, true).Single();
+        }
+
+        /// <summary>
+        /// A module as the program hands it to its plug-in: with its descriptor read
+        /// </summary>
+        public static CIO Module(string id, short address, int baudIndex, short protocol = 0)
+        {
+            CIO io = ModuleLine.Module(address, baudIndex, protocol);
+            io.module.ID = id;
+            Assert.True(Document.LoadModuleINI(id, ref io));
+            return io;
+        }
+    }
+}
