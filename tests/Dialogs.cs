@@ -55,6 +55,41 @@ namespace LANNOTRA.Tests
             stop.Dispose();
         }
 
+        /// <summary>
+        /// Lets the dialog run for ms
+        /// </summary>
+        public static void Pump(int ms)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(ms);
+            while (DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+        }
+
+        /// <summary>
+        /// The caption of the message box that the action shows; the box is closed
+        /// </summary>
+        public static string MessageBoxOf(Action action)
+        {
+            string caption = null;
+            Timer timer = new Timer { Interval = 300 };
+            timer.Tick += (sender, e) =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.GetType().Name.Contains("MessageBox"));
+                if (box == null)
+                    return;
+                timer.Stop();
+                caption = box.Text;
+                box.Close();
+            };
+            timer.Start();
+            action();
+            timer.Dispose();
+            return caption;
+        }
+
         public static T Get<T>(object target, string field)
         {
             return (T)target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);

@@ -618,7 +618,8 @@ namespace LANNOTRA
 			mIO.TimeOut	= Convert.ToInt16( txtTimeout.Text );
 			// The frequency and trigger are written before any communication change.
 			SetVWConfig();
-			if(mIO.SlotLocate != -1)
+			// The edited communication settings apply on the serial line; a slot module's are locked.
+			if(mIO.SlotLocate == -1)
 			{
 				mIO.Address	= (byte)txtAddress.Value;
 				// The inverse of the baud list order: position 2 stores 8.

@@ -1,0 +1,102 @@
+using System;
+using System.Collections;
+using System.Globalization;
+
+namespace LANNOTRA
+{
+    /// <summary>
+    /// A vibrating-wire sensor module as UI_VW reads and sets it: frequency range, trigger time, and per board
+    /// (0..8) and channel (1..8) the frequency, RTD and thermistor temperatures and the resistance.
+    /// </summary>
+    public class Config_VW : Config_IO
+    {
+        public Config_VW(CIO io, bool ifOffline) : base(io, ifOffline)
+        {
+        }
+
+        private short ReadIndex(string name, string cmd, ref short index)
+        {
+            string data = string.Empty;
+            short error = Query(name, cmd, ref data);
+            if (error == 0)
+                index = Convert.ToInt16(data, 16);
+            return error;
+        }
+
+        /// <summary>
+        /// Frequency range 0..4, the positions of the dialog's list
+        /// </summary>
+        public short GetFreqIndex(ref short index)
+        {
+            return ReadIndex("Read Frequency Range", "~" + AA + "VF", ref index);
+        }
+
+        public short SetFreqIndex(short index)
+        {
+            string data = string.Empty;
+            return Query("Set Frequency Range", "~" + AA + "VF" + index, ref data);
+        }
+
+        /// <summary>
+        /// Trigger time 0..15
+        /// </summary>
+        public short GetTriggerTime(ref short index)
+        {
+            return ReadIndex("Read Trigger Time", "~" + AA + "VT", ref index);
+        }
+
+        public short SetTriggerTime(short index)
+        {
+            string data = string.Empty;
+            return Query("Set Trigger Time", "~" + AA + "VT" + index.ToString("X"), ref data);
+        }
+
+        /// <summary>
+        /// #AABbcK answers &gt; and the reading of board b, channel c: K is F frequency, R RTD, T thermistor,
+        /// O resistance
+        /// </summary>
+        private short ReadBoard(string name, short board, short ch, string kind, ref float value)
+        {
+            string rec = string.Empty;
+            short error = DCON(name, "#" + AA + "B" + board + ch + kind, ref rec);
+            if (error == 0 && (rec.Length < 2 || rec[0] != '>'))
+                error = (short)Var.ErrorCode.ERR_ResponseFormat;
+            if (error == 0)
+                value = float.Parse(rec.Substring(1), CultureInfo.InvariantCulture);
+            return error;
+        }
+
+        public short ReadBoard_Ch_Freq(short board, short ch, ref float value)
+        {
+            return ReadBoard("Read Frequency", board, ch, "F", ref value);
+        }
+
+        public short ReadBoard_Ch_RTD(short board, short ch, ref float value)
+        {
+            return ReadBoard("Read RTD", board, ch, "R", ref value);
+        }
+
+        public short ReadBoard_Ch_Thermistor(short board, short ch, ref float value)
+        {
+            return ReadBoard("Read Thermistor", board, ch, "T", ref value);
+        }
+
+        public short ReadBoard_Ch_Registor(short board, short ch, ref float value)
+        {
+            return ReadBoard("Read Resistance", board, ch, "O", ref value);
+        }
+
+        protected override void AutoConfigCmd(ArrayList cmd, ArrayList name, ArrayList descr)
+        {
+            short freq = 0, trigger = 0;
+            GetFreqIndex(ref freq);
+            GetTriggerTime(ref trigger);
+            cmd.Add("~" + AA + "VF" + freq);
+            name.Add("FrequencyRange");
+            descr.Add("Frequency range " + freq);
+            cmd.Add("~" + AA + "VT" + trigger.ToString("X"));
+            name.Add("TriggerTime");
+            descr.Add("Trigger time " + trigger);
+        }
+    }
+}
