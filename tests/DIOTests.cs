@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -71,11 +70,7 @@ namespace LANNOTRA.Tests
                 Dialogs.Click(form, "btnClrLatch");
                 ListBox events = (ListBox)Dialogs.Find(form, "lstEvent");
                 Assert.Contains(events.Items.Cast<string>(), item => item.Contains("Clear DI Latch[ $01C ]"));
-                DateTime before = DateTime.Now;
-                Dialogs.Click(form, "btnSaveEvent");
-                string log = Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "log"), "7050_Log_*.txt")
-                    .Single(file => File.GetLastWriteTime(file) >= before.AddSeconds(-1));
-                Assert.Contains("Clear DI Latch[ $01C ]", File.ReadAllText(log));
+                Assert.Contains("Clear DI Latch[ $01C ]", Dialogs.SavedLog(form, "7050"));
                 Dialogs.Click(form, "btnClear");
                 Assert.Empty(events.Items);
             });
@@ -94,26 +89,14 @@ namespace LANNOTRA.Tests
         [Fact]
         public void CaptionsAreShownInTheChosenLanguage()
         {
-            string appPath = AppDomain.CurrentDomain.BaseDirectory;
-            File.WriteAllText(Path.Combine(appPath, "system", "config.ini"), "[OS]\nlanguage=Deutsch\n");
-            File.WriteAllText(Path.Combine(appPath, "language", "UI_Deutsch.ini"), "[LANGUAGE]\nbtnExit=Beenden\ntbDI=Eingänge\n");
-            Utility.UseLanguage = "Deutsch";
-            try
+            Dialogs.InLanguage("btnExit=Beenden\ntbDI=Eingänge\n", () => Open(Dialogs.Module("7050", 1, 6), true, form =>
             {
-                Open(Dialogs.Module("7050", 1, 6), true, form =>
-                {
-                    Assert.Equal("Beenden", Dialogs.Find(form, "btnExit").Text);
-                    Assert.Equal("Eingänge", Dialogs.Find(form, "tbDI").Text);
-                    Assert.Equal("Set", Dialogs.Find(form, "btnSetting").Text);
-                });
-                // the English captions were saved from the dialog
-                Assert.Contains("btnExit=Exit", File.ReadAllText(Path.Combine(appPath, "language", "UI_English.ini")));
-            }
-            finally
-            {
-                Utility.UseLanguage = string.Empty;
-                File.Delete(Path.Combine(appPath, "system", "config.ini"));
-            }
+                Assert.Equal("Beenden", Dialogs.Find(form, "btnExit").Text);
+                Assert.Equal("Eingänge", Dialogs.Find(form, "tbDI").Text);
+                Assert.Equal("Set", Dialogs.Find(form, "btnSetting").Text);
+            }));
+            // the English captions were saved from the dialog
+            Assert.Contains("btnExit=Exit", File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "language", "UI_English.ini")));
         }
 
         [Fact]
@@ -122,11 +105,7 @@ namespace LANNOTRA.Tests
             CIO io = Dialogs.Module("7050", 0, 6);
             io.slotLocate = 0;
             Open(io, true, form => Assert.False(Dialogs.Find(form, "btnSetting").Enabled));
-            string id = string.Empty;
-            string[] commands = new string[16];
-            Assert.Equal(3, Document.GetSlotAutoConfigCmd(string.Empty, 0, ref id, commands));
-            Assert.Equal("7050", id);
-            Assert.Equal(new[] { "%0000400600", "~00F0", "~003000" }, commands.Take(3));
+            Assert.Equal(new[] { "%0000400600", "~00F0", "~003000" }, Dialogs.SlotCommands(0, "7050"));
             Assert.True(Document.LoadAutoConfigCmd(string.Empty));
             Assert.Equal(3, Document.configArr[0].ConfigCmd.Count);
         }

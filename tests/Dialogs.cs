@@ -90,6 +90,49 @@ namespace LANNOTRA.Tests
             return caption;
         }
 
+        /// <summary>
+        /// Runs open with Deutsch chosen in config.ini and these captions in language/UI_Deutsch.ini
+        /// </summary>
+        public static void InLanguage(string captions, Action open)
+        {
+            string appPath = AppDomain.CurrentDomain.BaseDirectory;
+            File.WriteAllText(Path.Combine(appPath, "system", "config.ini"), "[OS]\nlanguage=Deutsch\n");
+            File.WriteAllText(Path.Combine(appPath, "language", "UI_Deutsch.ini"), "[LANGUAGE]\n" + captions);
+            Utility.UseLanguage = "Deutsch";
+            try
+            {
+                open();
+            }
+            finally
+            {
+                Utility.UseLanguage = string.Empty;
+                File.Delete(Path.Combine(appPath, "system", "config.ini"));
+            }
+        }
+
+        /// <summary>
+        /// Clicks Save To Log; the text of the log file it writes
+        /// </summary>
+        public static string SavedLog(Form form, string id)
+        {
+            DateTime before = DateTime.Now;
+            Click(form, "btnSaveEvent");
+            return File.ReadAllText(Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "log"), id + "_Log_*.txt")
+                .Single(file => File.GetLastWriteTime(file) >= before.AddSeconds(-1)));
+        }
+
+        /// <summary>
+        /// The auto-configuration commands saved for a slot, read back by Document
+        /// </summary>
+        public static string[] SlotCommands(int slot, string id)
+        {
+            string saved = string.Empty;
+            string[] commands = new string[16];
+            int count = Document.GetSlotAutoConfigCmd(string.Empty, slot, ref saved, commands);
+            Assert.Equal(id, saved);
+            return commands.Take(count).ToArray();
+        }
+
         public static T Get<T>(object target, string field)
         {
             return (T)target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);

@@ -100,11 +100,7 @@ namespace LANNOTRA.Tests
                 ReadChannel3(form);
                 ListBox events = (ListBox)Dialogs.Find(form, "lstEvent");
                 Assert.Contains(events.Items.Cast<string>(), item => item.Contains("Read Frequency[ #04B23F ]"));
-                DateTime before = DateTime.Now;
-                Dialogs.Click(form, "btnSaveEvent");
-                string log = Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "log"), "VW08_Log_*.txt")
-                    .Single(file => File.GetLastWriteTime(file) >= before.AddSeconds(-1));
-                Assert.Contains("Read Resistance[ #04B23O ]", File.ReadAllText(log));
+                Assert.Contains("Read Resistance[ #04B23O ]", Dialogs.SavedLog(form, "VW08"));
                 Dialogs.Click(form, "btnClear");
                 Assert.Empty(events.Items);
             });
@@ -121,23 +117,11 @@ namespace LANNOTRA.Tests
         [Fact]
         public void CaptionsAreShownInTheChosenLanguage()
         {
-            string appPath = AppDomain.CurrentDomain.BaseDirectory;
-            File.WriteAllText(Path.Combine(appPath, "system", "config.ini"), "[OS]\nlanguage=Deutsch\n");
-            File.WriteAllText(Path.Combine(appPath, "language", "UI_Deutsch.ini"), "[LANGUAGE]\nbtnExit=Beenden\nlbTimeout=Wartezeit\n");
-            Utility.UseLanguage = "Deutsch";
-            try
+            Dialogs.InLanguage("btnExit=Beenden\nlbTimeout=Wartezeit\n", () => Open(Dialogs.Module("VW08", 4, 6), true, form =>
             {
-                Open(Dialogs.Module("VW08", 4, 6), true, form =>
-                {
-                    Assert.Equal("Beenden", Dialogs.Find(form, "btnExit").Text);
-                    Assert.Equal("Wartezeit", Dialogs.Find(form, "lbTimeout").Text);
-                });
-            }
-            finally
-            {
-                Utility.UseLanguage = string.Empty;
-                File.Delete(Path.Combine(appPath, "system", "config.ini"));
-            }
+                Assert.Equal("Beenden", Dialogs.Find(form, "btnExit").Text);
+                Assert.Equal("Wartezeit", Dialogs.Find(form, "lbTimeout").Text);
+            }));
         }
 
         [Fact]
@@ -146,11 +130,7 @@ namespace LANNOTRA.Tests
             CIO io = Dialogs.Module("VW08", 0, 6);
             io.slotLocate = 1;
             Open(io, true, form => Assert.False(Dialogs.Find(form, "cboBaudrate").Enabled));
-            string id = string.Empty;
-            string[] commands = new string[16];
-            Assert.Equal(4, Document.GetSlotAutoConfigCmd(string.Empty, 1, ref id, commands));
-            Assert.Equal("VW08", id);
-            Assert.Equal(new[] { "%0000400600", "~00F0", "~00VF0", "~00VT0" }, commands.Take(4));
+            Assert.Equal(new[] { "%0000400600", "~00F0", "~00VF0", "~00VT0" }, Dialogs.SlotCommands(1, "VW08"));
         }
     }
 }

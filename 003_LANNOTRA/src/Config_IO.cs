@@ -119,7 +119,7 @@ namespace LANNOTRA
         /// Reads the module's configuration ($AA2), data format (~AAF) and protocols ($AAP);
         /// offline the CIO's settings
         /// </summary>
-        public virtual short GetConfig()
+        public short GetConfig()
         {
             FromCIO();
             string data = string.Empty;
