@@ -71,6 +71,7 @@ class Module:
         self.last_host_ok = time.time()
         self.freq_index = self.trigger = 0
         self.vw, self.temps = {}, []
+        self.pending = None  # a change of settings that takes effect after the answer
         self.inputs(spec)
 
     def inputs(self, spec):
@@ -185,7 +186,7 @@ class Module:
         return "?" + aa
 
     def apply_pending(self):
-        pending, self.pending = getattr(self, "pending", None), None
+        pending, self.pending = self.pending, None
         if not pending:
             return
         if pending[0] == "config":
