@@ -29,15 +29,14 @@ namespace LANNOTRA
             assemName = an.Name;
             assemVer = an.Version.ToString();
             protoVer = IOAPI.GetVersion();
-            FromCIO();
             if (!offline)
             {
                 IOAPI.uart_Open(io.usePort, Var.BaudRateSelection[io.useBaudrate], io.useDataBit, io.useParity, io.useStopBit);
                 string data = string.Empty;
                 if (Query("Read Firmware", "$" + AA + "F", ref data) == 0)
                     io.module.Firmware = data;
-                GetConfig();
             }
+            GetConfig();
             try
             {
                 firmware = Utility.ToFirmware(io.module.Firmware);
@@ -116,6 +115,15 @@ namespace LANNOTRA
         }
 
         /// <summary>
+        /// Sends a DCON command answered by "!AA" alone
+        /// </summary>
+        protected short Command(string name, string cmd)
+        {
+            string data = string.Empty;
+            return Query(name, cmd, ref data);
+        }
+
+        /// <summary>
         /// Reads the module's configuration ($AA2), data format (~AAF) and protocols ($AAP);
         /// offline the CIO's settings
         /// </summary>
@@ -167,13 +175,9 @@ namespace LANNOTRA
         /// </summary>
         public short UpdateModuleConfig()
         {
-            string rec = string.Empty;
-            if (!offline)
-            {
-                short error = DCON("Set Configuration", ConfigCmd(), ref rec);
-                if (error != 0)
-                    return ConfigError(error);
-            }
+            short error = offline ? (short)0 : Command("Set Configuration", ConfigCmd());
+            if (error != 0)
+                return ConfigError(error);
             io.netAddress = address;
             io.useChecksum = (short)(checksum ? 1 : 0);
             io.useBaudrate = baudRate;
@@ -181,7 +185,7 @@ namespace LANNOTRA
                 IOAPI.uart_ChangeBaudrate(io.usePort, Var.BaudRateSelection[baudRate]);
             if (FormatCode(parity, stopBit) != FormatCode(io.useParity, io.useStopBit))
             {
-                short error = offline ? (short)0 : DCON("Set Data Format", "~" + AA + "F" + FormatCode(parity, stopBit), ref rec);
+                error = offline ? (short)0 : Command("Set Data Format", "~" + AA + "F" + FormatCode(parity, stopBit));
                 if (error != 0)
                     return ConfigError(error);
                 io.useParity = parity;
@@ -191,7 +195,7 @@ namespace LANNOTRA
             }
             if (cProtocol != io.useProtocol)
             {
-                short error = offline ? (short)0 : DCON("Set Protocol", "$" + AA + "P" + cProtocol, ref rec);
+                error = offline ? (short)0 : Command("Set Protocol", "$" + AA + "P" + cProtocol);
                 if (error != 0)
                     return ConfigError(error);
                 io.useProtocol = cProtocol;

@@ -75,15 +75,16 @@ namespace LANNOTRA
         }
 
         /// <summary>
-        /// $AA6 answers !DDDDIIII00: DO, then DI
+        /// Reads four hex digits at start of the answer, which carries no address ($AA6 answers !DDDDIIII00:
+        /// DO, then DI; $AALS answers !LLLL00)
         /// </summary>
-        private short ReadDIO(bool readDO, ref uint value, byte[] bits)
+        private short ReadStatus(string name, string cmd, int start, int channels, ref uint value, byte[] bits)
         {
             string rec = string.Empty;
-            short error = DCON(readDO ? "Read DO" : "Read DI", "$" + AA + "6", ref rec, -1);
-            if (error == 0 && rec.Length < 9)
+            short error = DCON(name, cmd, ref rec, -1);
+            if (error == 0 && rec.Length < start + 4)
                 error = (short)Var.ErrorCode.ERR_ResponseFormat;
-            return ToChannels(error, error == 0 ? rec.Substring(readDO ? 1 : 5, 4) : "", readDO ? DOCh : DICh, ref value, bits);
+            return ToChannels(error, error == 0 ? rec.Substring(start, 4) : "", channels, ref value, bits);
         }
 
         public short WriteDO(short ch, short status)
@@ -98,14 +99,14 @@ namespace LANNOTRA
         {
             if (OnModbus)
                 return ModbusBits(1, DOCh, ref value, bits);
-            return ReadDIO(true, ref value, bits);
+            return ReadStatus("Read DO", "$" + AA + "6", 1, DOCh, ref value, bits);
         }
 
         public short ReadDI(ref uint value, byte[] bits)
         {
             if (OnModbus)
                 return ModbusBits(2, DICh, ref value, bits);
-            return ReadDIO(false, ref value, bits);
+            return ReadStatus("Read DI", "$" + AA + "6", 5, DICh, ref value, bits);
         }
 
         private short ReadValue(string name, string cmd, ref uint value, byte[] bits, int cmdType)
@@ -129,8 +130,7 @@ namespace LANNOTRA
         /// </summary>
         public short SetPowerOnValue()
         {
-            string data = string.Empty;
-            return Query("Set Power On Value", "~" + AA + "5P", ref data);
+            return Command("Set Power On Value", "~" + AA + "5P");
         }
 
         /// <summary>
@@ -138,8 +138,7 @@ namespace LANNOTRA
         /// </summary>
         public short SetSafeValue()
         {
-            string data = string.Empty;
-            return Query("Set Safe Value", "~" + AA + "5S", ref data);
+            return Command("Set Safe Value", "~" + AA + "5S");
         }
 
         /// <summary>
@@ -159,8 +158,7 @@ namespace LANNOTRA
 
         public short UpdateWDTTimeoutStatus()
         {
-            string data = string.Empty;
-            return Query("Set Host Watchdog", "~" + AA + "3" + WDTCode(), ref data);
+            return Command("Set Host Watchdog", "~" + AA + "3" + WDTCode());
         }
 
         private string WDTCode()
@@ -170,8 +168,7 @@ namespace LANNOTRA
 
         public short ResetWDT()
         {
-            string data = string.Empty;
-            return Query("Reset Module Status", "~" + AA + "1", ref data);
+            return Command("Reset Module Status", "~" + AA + "1");
         }
 
         /// <summary>
@@ -196,29 +193,19 @@ namespace LANNOTRA
             return Query("Read Module Status", "~" + AA + "0", ref data, -1) == 0 && (Convert.ToInt32(data, 16) & 0x04) != 0;
         }
 
-        private short ReadLatch(string level, ref uint value, byte[] bits)
-        {
-            string rec = string.Empty;
-            short error = DCON("Read DI Latch", "$" + AA + "L" + level, ref rec, -1);
-            if (error == 0 && rec.Length < 5)
-                error = (short)Var.ErrorCode.ERR_ResponseFormat;
-            return ToChannels(error, error == 0 ? rec.Substring(1, 4) : "", DICh, ref value, bits);
-        }
-
         public short ReadDIHiLatch(ref uint value, byte[] bits)
         {
-            return ReadLatch("1", ref value, bits);
+            return ReadStatus("Read DI Latch", "$" + AA + "L1", 1, DICh, ref value, bits);
         }
 
         public short ReadDILoLatch(ref uint value, byte[] bits)
         {
-            return ReadLatch("0", ref value, bits);
+            return ReadStatus("Read DI Latch", "$" + AA + "L0", 1, DICh, ref value, bits);
         }
 
         public short ClearDILatch()
         {
-            string data = string.Empty;
-            return Query("Clear DI Latch", "$" + AA + "C", ref data);
+            return Command("Clear DI Latch", "$" + AA + "C");
         }
 
         /// <summary>
@@ -235,8 +222,7 @@ namespace LANNOTRA
 
         public short ClearDICnt(short ch)
         {
-            string data = string.Empty;
-            return Query("Clear DI Counter", "$" + AA + "C" + ch.ToString("X"), ref data);
+            return Command("Clear DI Counter", "$" + AA + "C" + ch.ToString("X"));
         }
 
         /// <summary>
@@ -253,8 +239,7 @@ namespace LANNOTRA
 
         public short SetDelayTime(short delay)
         {
-            string data = string.Empty;
-            return Query("Set Response Delay", "~" + AA + "RD" + Math.Min((int)delay, 255).ToString("X2"), ref data);
+            return Command("Set Response Delay", "~" + AA + "RD" + Math.Min((int)delay, 255).ToString("X2"));
         }
 
         protected override void AutoConfigCmd(ArrayList cmd, ArrayList name, ArrayList descr)

@@ -33,8 +33,7 @@ namespace LANNOTRA
 
         public short SetFreqIndex(short index)
         {
-            string data = string.Empty;
-            return Query("Set Frequency Range", "~" + AA + "VF" + index, ref data);
+            return Command("Set Frequency Range", "~" + AA + "VF" + index);
         }
 
         /// <summary>
@@ -47,8 +46,7 @@ namespace LANNOTRA
 
         public short SetTriggerTime(short index)
         {
-            string data = string.Empty;
-            return Query("Set Trigger Time", "~" + AA + "VT" + index.ToString("X"), ref data);
+            return Command("Set Trigger Time", "~" + AA + "VT" + index.ToString("X"));
         }
 
         /// <summary>
