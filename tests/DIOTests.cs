@@ -208,19 +208,28 @@ namespace LANNOTRA.Tests
         [Fact]
         public void NewSettingsMoveTheModuleAndItIsStillReached()
         {
-            Config_DIO dio = Online();
-            dio.Address = 9;
-            dio.BaudRate = 10;
-            dio.Parity = 2;
-            Assert.Equal(0, dio.UpdateModuleConfig());
-            Assert.Equal(0u, DO(dio));
-            Assert.Equal(0, dio.GetConfig());
-            Assert.Equal(new object[] { 9, 10, 2 }, new object[] { (int)dio.Address, (int)dio.BaudRate, (int)dio.Parity });
-            dio.Address = 1;
-            dio.BaudRate = 6;
-            dio.Parity = 0;
-            Assert.Equal(0, dio.UpdateModuleConfig());
-            Assert.Equal(0u, DO(dio));
+            Open(Dialogs.Module("7050", 1, 6), false, form =>
+            {
+                Config_DIO dio = Dialogs.Get<Config_DIO>(form, "mIO");
+                ComboBox parity = (ComboBox)Dialogs.Find(form, "cboParity");
+                ((NumericUpDown)Dialogs.Find(form, "txtAddress")).Value = 9;
+                ((ComboBox)Dialogs.Find(form, "cboBaudrate")).SelectedIndex = 0;
+                // E,8,1 and then O,8,1: the dialog shows what was set, and the module is reached with it
+                foreach (int position in new[] { 2, 3 })
+                {
+                    parity.SelectedIndex = position;
+                    Dialogs.Click(form, "btnSetting");
+                    Assert.Equal(position, parity.SelectedIndex);
+                    Assert.Equal(0u, DO(dio));
+                }
+                Assert.Equal(0, dio.GetConfig());
+                Assert.Equal(new object[] { 9, 10, 1 }, new object[] { (int)dio.Address, (int)dio.BaudRate, (int)dio.Parity });
+                ((NumericUpDown)Dialogs.Find(form, "txtAddress")).Value = 1;
+                ((ComboBox)Dialogs.Find(form, "cboBaudrate")).SelectedIndex = 4;
+                parity.SelectedIndex = 0;
+                Dialogs.Click(form, "btnSetting");
+                Assert.Equal(0u, DO(dio));
+            });
         }
 
         [Fact]

@@ -342,11 +342,11 @@ namespace LANNOTRA
                 }
                 else if (mIO.Parity == 1)
                 {
-                    cboParity.SelectedIndex = 2;
+                    cboParity.SelectedIndex = 3;
                 }
                 else if (mIO.Parity == 2)
                 {
-                    cboParity.SelectedIndex = 3;
+                    cboParity.SelectedIndex = 2;
                 }
                 else
                 {
