@@ -254,6 +254,15 @@ class Module:
         return b":" + (reply.hex().upper() + "%02X" % lrc(reply)).encode("ascii") + b"\r\n"
 
 
+def frames(module, buf):
+    """(end, frame) for each frame of what arrived, in order, as the module takes it: a DCON module each command
+    up to its CR on its own, a Modbus module all of it (RTU: one frame per silence; ASCII: ":" to CR LF)"""
+    if module.protocol:
+        return [(len(buf), buf)]
+    ends = [i + 1 for i, b in enumerate(buf) if b == 13]
+    return [(end, buf[start:end]) for start, end in zip([0] + ends, ends)]
+
+
 def load(path):
     with open(path) as f:
         return json.load(f)
@@ -287,13 +296,16 @@ def main():
             if not buf:
                 continue
             baud, fmt = line_format(master)
-            for m in modules:
-                if m.baud == baud and m.format == fmt:
-                    reply = m.answer(buf)
+            heard = sorted((end, i, frame) for i, m in enumerate(modules) if m.baud == baud and m.format == fmt
+                           for end, frame in frames(m, buf))
+            answered = set()
+            for end, i, frame in heard:
+                if end not in answered:
+                    reply = modules[i].answer(frame)
                     if reply:
                         os.write(master, reply)
-                        m.apply_pending()
-                        break
+                        modules[i].apply_pending()
+                        answered.add(end)
             buf = b""
     finally:
         if os.path.islink(link):
