@@ -211,9 +211,11 @@ namespace LANNOTRA.Tests
             Open(Dialogs.Module("7050", 1, 6), false, form =>
             {
                 Config_DIO dio = Dialogs.Get<Config_DIO>(form, "mIO");
+                NumericUpDown address = (NumericUpDown)Dialogs.Find(form, "txtAddress");
+                ComboBox baud = (ComboBox)Dialogs.Find(form, "cboBaudrate");
                 ComboBox parity = (ComboBox)Dialogs.Find(form, "cboParity");
-                ((NumericUpDown)Dialogs.Find(form, "txtAddress")).Value = 9;
-                ((ComboBox)Dialogs.Find(form, "cboBaudrate")).SelectedIndex = 0;
+                address.Value = 9;
+                baud.SelectedIndex = 0;
                 // E,8,1 and then O,8,1: the dialog shows what was set, and the module is reached with it
                 foreach (int position in new[] { 2, 3 })
                 {
@@ -224,8 +226,8 @@ namespace LANNOTRA.Tests
                 }
                 Assert.Equal(0, dio.GetConfig());
                 Assert.Equal(new object[] { 9, 10, 1 }, new object[] { (int)dio.Address, (int)dio.BaudRate, (int)dio.Parity });
-                ((NumericUpDown)Dialogs.Find(form, "txtAddress")).Value = 1;
-                ((ComboBox)Dialogs.Find(form, "cboBaudrate")).SelectedIndex = 4;
+                address.Value = 1;
+                baud.SelectedIndex = 4;
                 parity.SelectedIndex = 0;
                 Dialogs.Click(form, "btnSetting");
                 Assert.Equal(0u, DO(dio));
