@@ -115,6 +115,18 @@ namespace LANNOTRA
         }
 
         /// <summary>
+        /// Sends a DCON command answered by "!AA" and a number in hex digits; value is that number
+        /// </summary>
+        protected short QueryHex(string name, string cmd, ref short value)
+        {
+            string data = string.Empty;
+            short error = Query(name, cmd, ref data);
+            if (error == 0)
+                value = Convert.ToInt16(data, 16);
+            return error;
+        }
+
+        /// <summary>
         /// Sends a DCON command answered by "!AA" alone
         /// </summary>
         protected short Command(string name, string cmd)

@@ -230,11 +230,7 @@ namespace LANNOTRA
         /// </summary>
         public short GetDelayTime(ref short delay)
         {
-            string data = string.Empty;
-            short error = Query("Read Response Delay", "~" + AA + "RD", ref data);
-            if (error == 0)
-                delay = Convert.ToInt16(data, 16);
-            return error;
+            return QueryHex("Read Response Delay", "~" + AA + "RD", ref delay);
         }
 
         public short SetDelayTime(short delay)

@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using System.Globalization;
 
@@ -14,21 +13,12 @@ namespace LANNOTRA
         {
         }
 
-        private short ReadIndex(string name, string cmd, ref short index)
-        {
-            string data = string.Empty;
-            short error = Query(name, cmd, ref data);
-            if (error == 0)
-                index = Convert.ToInt16(data, 16);
-            return error;
-        }
-
         /// <summary>
         /// Frequency range 0..4, the positions of the dialog's list
         /// </summary>
         public short GetFreqIndex(ref short index)
         {
-            return ReadIndex("Read Frequency Range", "~" + AA + "VF", ref index);
+            return QueryHex("Read Frequency Range", "~" + AA + "VF", ref index);
         }
 
         public short SetFreqIndex(short index)
@@ -41,7 +31,7 @@ namespace LANNOTRA
         /// </summary>
         public short GetTriggerTime(ref short index)
         {
-            return ReadIndex("Read Trigger Time", "~" + AA + "VT", ref index);
+            return QueryHex("Read Trigger Time", "~" + AA + "VT", ref index);
         }
 
         public short SetTriggerTime(short index)
