@@ -66,13 +66,8 @@ namespace LANNOTRA.Tests
             Open(Dialogs.Module("7050", 1, 6), false, form =>
             {
                 Dialogs.Activate(form, "frmDIO_Activated", 100);
-                ((CheckBox)Dialogs.Find(form, "ckLogOption")).Checked = true;
-                Dialogs.Click(form, "btnClrLatch");
-                ListBox events = (ListBox)Dialogs.Find(form, "lstEvent");
-                Assert.Contains(events.Items.Cast<string>(), item => item.Contains("Clear DI Latch[ $01C ]"));
-                Assert.Contains("Clear DI Latch[ $01C ]", Dialogs.SavedLog(form, "7050"));
-                Dialogs.Click(form, "btnClear");
-                Assert.Empty(events.Items);
+                Dialogs.EventLogListsSavesAndClears(form, "7050", () => Dialogs.Click(form, "btnClrLatch"),
+                    "Clear DI Latch[ $01C ]", "Clear DI Latch[ $01C ]");
             });
         }
 

@@ -111,6 +111,20 @@ namespace LANNOTRA.Tests
         }
 
         /// <summary>
+        /// With the log option ticked, work's commands are listed (listed) and saved to log/ (saved); Clear empties the list
+        /// </summary>
+        public static void EventLogListsSavesAndClears(Form form, string id, Action work, string listed, string saved)
+        {
+            ((CheckBox)Find(form, "ckLogOption")).Checked = true;
+            work();
+            ListBox events = (ListBox)Find(form, "lstEvent");
+            Assert.Contains(events.Items.Cast<string>(), item => item.Contains(listed));
+            Assert.Contains(saved, SavedLog(form, id));
+            Click(form, "btnClear");
+            Assert.Empty(events.Items);
+        }
+
+        /// <summary>
         /// Clicks Save To Log; the text of the log file it writes
         /// </summary>
         public static string SavedLog(Form form, string id)

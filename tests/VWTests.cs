@@ -95,14 +95,9 @@ namespace LANNOTRA.Tests
             Open(Dialogs.Module("VW08", 4, 6), false, form =>
             {
                 Dialogs.Activate(form, "UI_VW_Activated", 10);
-                ((CheckBox)Dialogs.Find(form, "ckLogOption")).Checked = true;
                 ((ComboBox)Dialogs.Find(form, "cboVWAddress")).SelectedIndex = 2;
-                ReadChannel3(form);
-                ListBox events = (ListBox)Dialogs.Find(form, "lstEvent");
-                Assert.Contains(events.Items.Cast<string>(), item => item.Contains("Read Frequency[ #04B23F ]"));
-                Assert.Contains("Read Resistance[ #04B23O ]", Dialogs.SavedLog(form, "VW08"));
-                Dialogs.Click(form, "btnClear");
-                Assert.Empty(events.Items);
+                Dialogs.EventLogListsSavesAndClears(form, "VW08", () => ReadChannel3(form),
+                    "Read Frequency[ #04B23F ]", "Read Resistance[ #04B23O ]");
             });
         }
 
