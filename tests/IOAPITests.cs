@@ -70,6 +70,9 @@ namespace LANNOTRA.Tests
         public void UartInterfacesAreCreatedChangedAndRemoved()
         {
             ModuleLine.Reset();
+            // a port that can't be opened is an error, and no interface is kept for it
+            Assert.NotEqual(0, IOAPI.uart_Open(98));
+            Assert.Null(IOAPI.GetClient(0, 98));
             Assert.True(IOAPI.uart_Create(ModuleLine.Port, 9600, 8, 0, 1));
             Assert.False(IOAPI.uart_Create(ModuleLine.Port, 9600, 8, 0, 1));
             Assert.Equal(0, IOAPI.uart_Open(ModuleLine.Port));

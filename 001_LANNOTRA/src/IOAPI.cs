@@ -183,6 +183,7 @@ namespace LANNOTRA
                     {
                         EventCenter.Raise("Exception to open Comport " + port.ToString() +
                             "  " + e.Message, "Open Comport Failed ");
+                        return (short)Var.ErrorCode.ERR_CommunicationFailed;
                     }
                 }
             }
@@ -616,6 +617,7 @@ namespace LANNOTRA
                 {
                     io.retry = 1;
                 }
+                string cmdText = p.cmd;
                 do
                 {
                     io.retry--;
@@ -630,7 +632,7 @@ namespace LANNOTRA
                             tmpSend[i] = cmdByte[i];
                         }
                         crc = Modbus.CalculateCrc(tmpSend, sendCnt);
-                        p.cmd += String.Format(" {0:X2} {1:X2}", crc[0], crc[1]);
+                        p.cmd = cmdText + String.Format(" {0:X2} {1:X2}", crc[0], crc[1]);
                         sendByte[sendCnt] = crc[0];
                         sendByte[sendCnt + 1] = crc[1];
 
@@ -1028,7 +1030,7 @@ namespace LANNOTRA
         {
             Encoding uni = Encoding.Unicode;
             Encoding asc = Encoding.ASCII;
-            return uni.GetString(Encoding.Convert(asc, uni, b), 0, b.Length);
+            return uni.GetString(Encoding.Convert(asc, uni, b));
         }
         #endregion
 
