@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Xunit;
 
 namespace LANNOTRA.Tests
@@ -49,6 +50,7 @@ namespace LANNOTRA.Tests
             ClientInterface client = IOAPI.GetClient(0, ModuleLine.Port);
             client.Add(new CIO { usePort = ModuleLine.Port, netAddress = 5, useProtocol = 1 });
             client[0].module.ID = "7050";
+            client[0].module.configList.Add(new IOModule.CmdPattern("DataFormat") { cmd = "~05F2" });
             client.useProtocol = 1;
             Utility.OSPlatform = 0;
             Assert.True(Document.SaveSearchIOInfo());
@@ -57,6 +59,21 @@ namespace LANNOTRA.Tests
             CIO io = IOAPI.GetClient(0, ModuleLine.Port)[0];
             Assert.Equal("7050", io.module.ID);
             Assert.Equal(new object[] { 5, 1, 7, 2 }, new object[] { (int)io.netAddress, (int)io.useProtocol, io.useBaudrate, (int)io.useParity });
+            Assert.Equal(new[] { "DataFormat ~05F2" }, io.module.configList.Select(c => c.name + " " + c.cmd));
+            ModuleLine.Reset();
+        }
+
+        [Fact]
+        public void FoundModulesOfANetworkInterfaceStayWithIt()
+        {
+            ModuleLine.Reset();
+            File.WriteAllText(Path.Combine(SystemPath, "io.ini"), "[Driver]\nInterfaceCount=2\n"
+                + "[Interface_00]\nInterfaceType=1\nIP=127.0.0.1\nDeviceCount=1\n[Interface_00_Device_000]\nDeviceName=I-7050\nNetID=1\n"
+                + "[Interface_01]\nInterfaceType=0\nPort=7\nBaudrate=9600\nDeviceCount=1\n[Interface_01_Device_000]\nDeviceName=I-7018\nNetID=5\n");
+            Assert.True(Document.LoadSearchIOInfo());
+            ClientInterface network = IOAPI.InterfaceContainer[0];
+            Assert.Equal(new object[] { 1, "127.0.0.1", "7050" }, new object[] { (int)network.interfaceType, network.IP, network.Single().module.ID });
+            Assert.Equal("7018", IOAPI.GetClient(0, ModuleLine.Port).Single().module.ID);
             ModuleLine.Reset();
         }
 
@@ -71,8 +88,11 @@ namespace LANNOTRA.Tests
             Assert.False(Document.SaveModuleINI("NONE", io));
 
             string test = Path.Combine(SystemPath, "module", "TEST.ini");
+            string list = Path.Combine(SystemPath, "module", "module_list.ini");
+            string listed = File.ReadAllText(list);
             File.WriteAllText(test, "");
             io.module.doCh = 4;
+            Assert.True(Document.SaveModuleINI("TEST", io));
             Assert.True(Document.SaveModuleINI("TEST", io));
             CIO read = new CIO();
             Assert.True(Document.LoadModuleINI("TEST", ref read));
@@ -82,7 +102,9 @@ namespace LANNOTRA.Tests
             string[] ids = new string[8];
             int count = 0;
             Assert.True(Document.LoadModuleList(ids, ref count));
-            Assert.Equal(new[] { "7050", "VW08", "7018" }, new[] { ids[0], ids[1], ids[2] });
+            File.WriteAllText(list, listed);
+            // the saved module joins the list once
+            Assert.Equal(new[] { "7050", "VW08", "7018", "TEST" }, ids.Take(count));
         }
     }
 }

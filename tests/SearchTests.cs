@@ -12,7 +12,8 @@ namespace LANNOTRA.Tests
             {""address"": 1, ""id"": ""7090"", ""protocol"": ""dcon"", ""baud"": 6},
             {""address"": 2, ""id"": ""7091"", ""protocol"": ""dcon"", ""baud"": 10, ""checksum"": true},
             {""address"": 3, ""id"": ""7092"", ""protocol"": ""rtu"", ""baud"": 6},
-            {""address"": 4, ""id"": ""7093"", ""protocol"": ""dcon"", ""baud"": 6, ""format"": 2}]") { }
+            {""address"": 4, ""id"": ""7093"", ""protocol"": ""dcon"", ""baud"": 6, ""format"": 2},
+            {""address"": 5, ""id"": ""7094"", ""protocol"": ""ascii"", ""baud"": 6, ""format"": 2}]") { }
     }
 
     /// <summary>
@@ -59,6 +60,11 @@ namespace LANNOTRA.Tests
             option.useN81 = false;
             option.useEven = true;
             Assert.Equal(new[] { "4 7093 0 0 6 2" }, Search(option));
+            // Modbus ASCII alone: the port leaves N,8,1 for the format asked
+            option.useDCON = false;
+            option.useASCII = true;
+            option.endAddress = 5;
+            Assert.Equal(new[] { "5 7094 3 0 6 2" }, Search(option));
         }
 
         [Fact]

@@ -111,16 +111,17 @@ namespace LANNOTRA {
 				  {
 						bool found = false ;
 						ini = new INI( modulePath+id+".ini" , true); 
-						ini.ReadINI( "MODULE" , "TOTAL" , "0" , ref tmp);
+						INI list = new INI( modulePath+"module_list.ini" , true); 
+						list.ReadINI( "MODULE" , "TOTAL" , "0" , ref tmp);
 						int iTotal = Convert.ToInt32(tmp) ;
 						for ( int cnt=0 ; cnt< iTotal ; cnt ++ ) {
-							   ini.ReadINI( "MODULE" , "M"+String.Format("{0:000}", cnt) , "0" , ref tmp);
+							   list.ReadINI( "MODULE" , "M"+String.Format("{0:000}", cnt) , "0" , ref tmp);
 							   if ( tmp == id )
 									  found = true ;
 						}
 						if ( !found ) {
-							   ini.WriteINI( "MODULE" , "TOTAL" , (iTotal+1).ToString() );
-							   ini.WriteINI( "MODULE" , "M"+String.Format("{0:000}", iTotal) , id );
+							   list.WriteINI( "MODULE" , "TOTAL" , (iTotal+1).ToString() );
+							   list.WriteINI( "MODULE" , "M"+String.Format("{0:000}", iTotal) , id );
 						}
 						ini.WriteINI( id , "DI_CHANNEL_COUNT", o.module.diCh.ToString() );  
 						ini.WriteINI( id , "DI_CHANNEL_COUNT", o.module.diCh.ToString() );   
@@ -311,6 +312,11 @@ namespace LANNOTRA {
 							ini.WriteINI( key2 ,    "WriteTypeCode" , String.Format("{0:X2}", sCmd.writeTypeCode))  ; 
 							ini.WriteINI( key2 ,    "UpdateInterval" , sCmd.updateInterval.ToString())  ;  
 						}
+						ini.WriteINI( key+"_Config" ,    "TOTAL" , configCmd.Count.ToString())  ; 
+						for ( int cnt3=0; cnt3< configCmd.Count ; cnt3 ++ ) {
+							ini.WriteINI( key+"_Config" ,    "N"+String.Format("{0:000}",cnt3) , configCmd[cnt3].name)  ; 
+							ini.WriteINI( key+"_Config" ,    "W"+String.Format("{0:000}",cnt3) , configCmd[cnt3].cmd)  ; 
+						}
 				 }
 			 }  
 			 ini.Save( searchIOPath) ; 
@@ -370,6 +376,9 @@ namespace LANNOTRA {
 											// TCP
 											ini.ReadINI( "Interface_"+String.Format("{0:00}",cnt) , "IP" , "192.168.0.1" , ref tmp)  ;
 											string IP = tmp ; 
+											ClientInterface tcp = new ClientInterface( interfaceType , portIndex , null , null ) ; 
+											tcp.IP = IP ; 
+											IOAPI.InterfaceContainer.Add(tcp) ; 
 								}
 							    ClientInterface cInterface  = IOAPI.InterfaceContainer[cnt];  
 								ini.ReadINI( "Interface_"+String.Format("{0:00}",cnt) , "Protocol" , "0" , ref tmp)  ;
@@ -671,6 +680,8 @@ namespace LANNOTRA {
 								}
 								configArr[cnt] =  item ; 
 						  }
+						  else 
+								configArr[cnt] = null ; 
 					}
 				}
 				catch ( Exception value ) 

@@ -496,6 +496,7 @@ namespace LANNOTRA
 									searchedIO.useParity = 0 ;
 									searchedIO.useStopBit = 1 ;
 									searchedIO.useChecksum = 0 ;
+									IOAPI.uart_ChangeFormat(instance , (byte) searchedIO.useDataBit , (byte) searchedIO.useParity ,  (byte) searchedIO.useStopBit ) ;
 									retShort = Protocol.Protocol.GetModuleName(searchedIO,ref retStr);
 									if (retShort ==0 && retStr.Length > 3 ) {
 										searchedIO.module.ID = retStr;							// get module name
@@ -514,6 +515,7 @@ namespace LANNOTRA
 									searchedIO.useParity = 0 ;
 									searchedIO.useChecksum = 0 ;
 									searchedIO.useStopBit = 2 ;
+									IOAPI.uart_ChangeFormat(instance , (byte) searchedIO.useDataBit , (byte) searchedIO.useParity ,  (byte) searchedIO.useStopBit ) ;
 									retShort = Protocol.Protocol.GetModuleName(searchedIO,ref retStr);
 									if (retShort ==0 && retStr.Length > 3 ) {
 										searchedIO.module.ID = retStr;							// get module name
@@ -532,6 +534,7 @@ namespace LANNOTRA
 									searchedIO.useParity = 2 ;
 									searchedIO.useChecksum = 0 ;
 				                    searchedIO.useStopBit = 1 ;
+									IOAPI.uart_ChangeFormat(instance , (byte) searchedIO.useDataBit , (byte) searchedIO.useParity ,  (byte) searchedIO.useStopBit ) ;
 									retShort = Protocol.Protocol.GetModuleName(searchedIO,ref retStr);
 									if (retShort ==0 && retStr.Length > 3 ) {
 										searchedIO.module.ID = retStr;							// get module name
@@ -550,6 +553,7 @@ namespace LANNOTRA
 									searchedIO.useParity = 1 ;
 									searchedIO.useChecksum = 0 ;
 									searchedIO.useStopBit = 1 ;
+									IOAPI.uart_ChangeFormat(instance , (byte) searchedIO.useDataBit , (byte) searchedIO.useParity ,  (byte) searchedIO.useStopBit ) ;
 									retShort = Protocol.Protocol.GetModuleName(searchedIO,ref retStr);
 									if (retShort ==0 && retStr.Length > 3 ) {
 										searchedIO.module.ID = retStr;							// get module name
@@ -632,7 +636,7 @@ namespace LANNOTRA
                 if (c < '0' || c > '9') Numeric = false;
             }
             if (Numeric == false || str.Length == 0) return "1";
-            if (Convert.ToInt32(str) > 0xff) return "255";
+            if (str.TrimStart('0').Length > 3 || Convert.ToInt32(str) > 0xff) return "255";
             return ((byte)((Convert.ToInt32(str)) & 0xff)).ToString();
         }
 
