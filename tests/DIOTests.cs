@@ -183,6 +183,38 @@ namespace LANNOTRA.Tests
         }
 
         [Fact]
+        public void DialogSetsTheWatchdogTimeAndKeepsItForATimeThatIsNoNumber()
+        {
+            Open(Dialogs.Module("7050", 1, 6), false, form =>
+            {
+                Config_DIO dio = Dialogs.Get<Config_DIO>(form, "mIO");
+                TextBox time = (TextBox)Dialogs.Find(form, "txtWDTTime");
+                foreach (string text in new[] { "3", "abc" })
+                {
+                    time.Text = text;
+                    Dialogs.Click(form, "btnSetWDT");
+                    Assert.Equal(0, dio.GetWDTConfig());
+                    Assert.Equal(30, dio.WDTTimeout);
+                }
+                time.Text = "0";
+                Dialogs.Click(form, "btnSetWDT");
+            });
+        }
+
+        [Fact]
+        public void DialogWithoutTheModulesSettingsStillOpensAndCloses()
+        {
+            // baud code 0 names no baud rate, so the module's settings can't be read
+            Form shown = null;
+            Open(Dialogs.Module("7050", 1, 0), false, form =>
+            {
+                shown = form;
+                Dialogs.Click(form, "btnExit");
+            });
+            Assert.Null(Dialogs.Get<Config_DIO>(shown, "mIO"));
+        }
+
+        [Fact]
         public void PowerOnValueAndResponseDelayAreStoredAndReadBack()
         {
             Config_DIO dio = Online();
@@ -224,6 +256,8 @@ namespace LANNOTRA.Tests
                 address.Value = 1;
                 baud.SelectedIndex = 4;
                 parity.SelectedIndex = 0;
+                // an empty response delay is refused, and the rest is still set
+                Dialogs.Find(form, "txtDelayTime").Text = "";
                 Dialogs.Click(form, "btnSetting");
                 Assert.Equal(0u, DO(dio));
             });

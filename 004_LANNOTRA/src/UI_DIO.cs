@@ -169,15 +169,15 @@ namespace LANNOTRA
 						supportDelayTime = false;
 					
 					if(mIO.ID.Substring(0,4) == "7041" && mIO.Firmware >= 275 )  //parity
-						supportDelayTime = true;
+						cboParity.Enabled = true;
 					else if (mIO.ID.Substring(0,4) == "7045" && mIO.Firmware >= 272)
-						supportDelayTime = true;   
+						cboParity.Enabled = true;   
 					else if (mIO.ID.Substring(0,4) == "7050" && mIO.Firmware >= 368)
-						supportDelayTime = true;   
+						cboParity.Enabled = true;   
 					else if (mIO.ID.Substring(0,4) == "7051" && mIO.Firmware >= 272)
-						supportDelayTime = true;   
+						cboParity.Enabled = true;   
 					else if (mIO.ID.Substring(0,4) == "7052" && mIO.Firmware >= 368)
-						supportDelayTime = true;   
+						cboParity.Enabled = true;   
 					else if (mIO.ID.Substring(0,4) == "7055" && mIO.Firmware >= 308)
 						cboParity.Enabled = true;
 					else if (mIO.ID.Substring(0,4) == "7060" && mIO.Firmware >= 368)
@@ -232,21 +232,21 @@ namespace LANNOTRA
 						supportDelayTime = false;
 					
 					if(mIO.ID.Substring(0,4) == "7041" && mIO.Firmware >= 45321 )
-						supportDelayTime = true;
+						cboParity.Enabled = true;
 					else if (mIO.ID.Substring(0,4) == "7042" && mIO.Firmware >= 45318)
-						supportDelayTime = true;   
+						cboParity.Enabled = true;   
 					else if (mIO.ID.Substring(0,4) == "7043" && mIO.Firmware >= 45318)
-						supportDelayTime = true;   
+						cboParity.Enabled = true;   
 					else if (mIO.ID.Substring(0,4) == "7044" && mIO.Firmware >= 45321)
-						supportDelayTime = true;   
+						cboParity.Enabled = true;   
 					else if (mIO.ID.Substring(0,4) == "7045" && mIO.Firmware >= 45318)
-						supportDelayTime = true;   
+						cboParity.Enabled = true;   
 					else if (mIO.ID.Substring(0,4) == "7050" && mIO.Firmware >= 45321)
-						supportDelayTime = true;   
+						cboParity.Enabled = true;   
 					else if (mIO.ID.Substring(0,4) == "7051" && mIO.Firmware >= 45321)
-						supportDelayTime = true;
+						cboParity.Enabled = true;
 					else if (mIO.ID.Substring(0,4) == "7052" && mIO.Firmware >= 45317)
-						supportDelayTime = true;   
+						cboParity.Enabled = true;   
 					else if (mIO.ID.Substring(0,4) == "7053" && mIO.Firmware >= 45321)
 						cboParity.Enabled = true;
 					else if (mIO.ID.Substring(0,4) == "7055" && mIO.Firmware >= 45321)
@@ -616,6 +616,8 @@ namespace LANNOTRA
 			{
 				EventCenter.Raise(ex.Message,"Exception at FormLoad");
 			}
+			if (mIO == null)
+				return;
 			this.Text = mIO.ID+"Firmware["+String.Format("{0:X4}",mIO.Firmware)+"]";
 			EventCenter.ActivatedEvent(mIO.ID);
 		}
@@ -637,7 +639,7 @@ namespace LANNOTRA
 		{
 			runFlag= false;
 			activated = false;
-            if (mIO.SlotLocate >= 0)
+            if (mIO != null && mIO.SlotLocate >= 0)
                 mIO.UpdateAutoConfigCmd();
 		}
 
@@ -649,9 +651,16 @@ namespace LANNOTRA
 
         private void btnSetWDT_Click(object sender, System.EventArgs e)
         {
-            mIO.WDTTimeout = (short)(System.Convert.ToSingle(txtWDTTime.Text) * 10);
-            mIO.WDTEnabled = ckWDTEnable.Checked;
-            mIO.UpdateWDTTimeoutStatus();
+            try
+            {
+                mIO.WDTTimeout = (short)(System.Convert.ToSingle(txtWDTTime.Text) * 10);
+                mIO.WDTEnabled = ckWDTEnable.Checked;
+                mIO.UpdateWDTTimeoutStatus();
+            }
+            catch (Exception ex)
+            {
+                EventCenter.Raise(ex.Message, "Set WDT failed ");
+            }
         }
 
 		private void btnResetWDT_Click(object sender, System.EventArgs e)
@@ -682,7 +691,7 @@ namespace LANNOTRA
 						prevTick = System.DateTime.Now.Ticks;
 						first = true;
 					}					
-					if((System.DateTime.Now.Ticks - prevTick) > (reflashWDT/10))
+					if((System.DateTime.Now.Ticks - prevTick) > (reflashWDT/10) * TimeSpan.TicksPerSecond)
 					{										
 						prevTick = System.DateTime.Now.Ticks;
                         if (!OfflineFlag)
@@ -888,7 +897,16 @@ namespace LANNOTRA
 
 		private void SetResponseTime()
 		{
-			short delayTime = System.Convert.ToInt16(txtDelayTime.Text);
+			short delayTime = 0;
+			try
+			{
+				delayTime = System.Convert.ToInt16(txtDelayTime.Text);
+			}
+			catch(Exception ex)
+			{
+				EventCenter.Raise(ex.Message,"SetResponseTime failed ");
+				return;
+			}
 			if(supportDelayTime)
 			{
 				txtDelayTime.Enabled = true;
@@ -980,6 +998,8 @@ namespace LANNOTRA
 		{
 			if( disposing )
 			{
+				EventCenter.doConfigEvent -= new EventCenter.ConfigEventHandler(this.OnConfigEvent);
+				EventCenter.ExceptionEvent -= new EventCenter.ExceptionHandler(this.OnExceptionMessage);
 				if (components != null) 
 				{
 					components.Dispose();
