@@ -68,7 +68,28 @@ namespace LANNOTRA.Tests
                 Assert.Equal("150", Dialogs.Find(form, "txtTimeout").Text);
                 Assert.Equal(3, ((ComboBox)Dialogs.Find(form, "cboVWFreq")).SelectedIndex);
                 Assert.Equal(7, ((ComboBox)Dialogs.Find(form, "cboVWTrigger")).SelectedIndex);
+                // a timeout that is no number is refused, and the rest is still set
+                Dialogs.Find(form, "txtTimeout").Text = "abc";
+                ((ComboBox)Dialogs.Find(form, "cboVWFreq")).SelectedIndex = 1;
+                Dialogs.Click(form, "btnSetting");
+                Assert.Equal("150", Dialogs.Find(form, "txtTimeout").Text);
+                short freq = 0;
+                Dialogs.Get<Config_VW>(form, "mIO").GetFreqIndex(ref freq);
+                Assert.Equal(1, freq);
             });
+        }
+
+        [Fact]
+        public void DialogWithoutTheModulesSettingsStillOpensAndCloses()
+        {
+            // baud code 0 names no baud rate, so the module's settings can't be read
+            Form shown = null;
+            Open(Dialogs.Module("VW08", 4, 0), false, form =>
+            {
+                shown = form;
+                Dialogs.Click(form, "btnExit");
+            });
+            Assert.Null(Dialogs.Get<Config_VW>(shown, "mIO"));
         }
 
         [Fact]

@@ -249,8 +249,10 @@ namespace LANNOTRA
 			{
 			    EventCenter.Raise(m.Message, "Exception at FormLoad");
 			}
-			// Runs outside the try, after any load failure. The firmware is shown as four hex
-			// digits; for example, 258 appears as "Firmware[0102]".
+			// Runs outside the try, after any load failure; without mIO (its constructor failed)
+			// there is no module to name. The firmware is shown as four hex digits; for example,
+			// 258 appears as "Firmware[0102]".
+			if(mIO == null) { return; }
 			this.Text = (mIO.ID + "Firmware[" + string.Format("{0:X4}",mIO.Firmware) + "]");
 			EventCenter.ActivatedEvent(mIO.ID); 
 		}
@@ -614,8 +616,15 @@ namespace LANNOTRA
 		private void btnSetting_Click(object sender, System.EventArgs e)
 		{
 			// Convert.ToInt16 throws on text that is not a number or lies outside the short range.
-			// No try surrounds it, so the rest of the handler is skipped in that case.
-			mIO.TimeOut	= Convert.ToInt16( txtTimeout.Text );
+			// That is reported, the timeout is kept and the rest of the settings are still applied.
+			try
+			{
+				mIO.TimeOut	= Convert.ToInt16( txtTimeout.Text );
+			}
+			catch(Exception m)
+			{
+				EventCenter.Raise(m.Message, "Timeout error");
+			}
 			// The frequency and trigger are written before any communication change.
 			SetVWConfig();
 			// The edited communication settings apply on the serial line; a slot module's are locked.
@@ -674,7 +683,7 @@ namespace LANNOTRA
 		{
 			// Cleared first so events raised during the update below no longer reach this form.
 			activated	= false;
-			if(mIO.SlotLocate >= 0)
+			if(mIO != null && mIO.SlotLocate >= 0)
 			{
 				// Runs only when the module has a slot, per the comment on informing other users.
 				mIO.UpdateAutoConfigCmd(); // 通知其他使用者更新consume
@@ -726,6 +735,9 @@ namespace LANNOTRA
 			// finalization.
 			if( disposing )
 			{
+				// The form no longer listens to EventCenter.
+				EventCenter.doConfigEvent	-= new EventCenter.ConfigEventHandler(OnConfigEvent);
+				EventCenter.ExceptionEvent	-= new EventCenter.ExceptionHandler(OnExceptionMessage);
 				if (components != null) 
 				{
 					components.Dispose();
