@@ -205,13 +205,7 @@ namespace LANNOTRA.Tests
         public void DialogWithoutTheModulesSettingsStillOpensAndCloses()
         {
             // baud code 0 names no baud rate, so the module's settings can't be read
-            Form shown = null;
-            Open(Dialogs.Module("7050", 1, 0), false, form =>
-            {
-                shown = form;
-                Dialogs.Click(form, "btnExit");
-            });
-            Assert.Null(Dialogs.Get<Config_DIO>(shown, "mIO"));
+            Assert.Null(Dialogs.Get<Config_DIO>(Dialogs.OpenAndExit("DIO.dll", Dialogs.Module("7050", 1, 0)), "mIO"));
         }
 
         [Fact]

@@ -43,6 +43,20 @@ namespace LANNOTRA.Tests
         }
 
         /// <summary>
+        /// Opens the dialog and closes it with its Exit button; the dialog
+        /// </summary>
+        public static Form OpenAndExit(string dll, CIO io)
+        {
+            Form shown = null;
+            Open(dll, io, false, form =>
+            {
+                shown = form;
+                Click(form, "btnExit");
+            });
+            return shown;
+        }
+
+        /// <summary>
         /// The dialog's window is activated, as a window manager does, and its monitor runs for ms
         /// </summary>
         public static void Activate(Form form, string handler, int ms)

@@ -83,13 +83,7 @@ namespace LANNOTRA.Tests
         public void DialogWithoutTheModulesSettingsStillOpensAndCloses()
         {
             // baud code 0 names no baud rate, so the module's settings can't be read
-            Form shown = null;
-            Open(Dialogs.Module("VW08", 4, 0), false, form =>
-            {
-                shown = form;
-                Dialogs.Click(form, "btnExit");
-            });
-            Assert.Null(Dialogs.Get<Config_VW>(shown, "mIO"));
+            Assert.Null(Dialogs.Get<Config_VW>(Dialogs.OpenAndExit("VW.dll", Dialogs.Module("VW08", 4, 0)), "mIO"));
         }
 
         [Fact]
