@@ -290,17 +290,17 @@ namespace LANNOTRA
 				
 				short protocol = mIO.SupportProtocol;
 				if(protocol == -1 || protocol == 0)
-					cboProtocol.Items.Add(Var.protocolStr[(int)(Var.protocol.ASCII_WITHOUT_CHECKSUM)]);
+					cboProtocol.Items.Add(Var.protocolStr[(int)(Var.protocol.DCON)]);
 				else if(protocol == 1)
 				{
-					cboProtocol.Items.Add(Var.protocolStr[(int)(Var.protocol.ASCII_WITHOUT_CHECKSUM)]);
-					cboProtocol.Items.Add(Var.protocolStr[(int)(Var.protocol.ASCII_WITH_CHECKSUM)]);
+					cboProtocol.Items.Add(Var.protocolStr[(int)(Var.protocol.DCON)]);
+					cboProtocol.Items.Add(Var.protocolStr[(int)(Var.protocol.MODBUS_RTU)]);
 				}
 				else if(protocol == 3)
 				{
-					cboProtocol.Items.Add(Var.protocolStr[(int)(Var.protocol.ASCII_WITHOUT_CHECKSUM)]);
-					cboProtocol.Items.Add(Var.protocolStr[(int)(Var.protocol.ASCII_WITH_CHECKSUM)]);
+					cboProtocol.Items.Add(Var.protocolStr[(int)(Var.protocol.DCON)]);
 					cboProtocol.Items.Add(Var.protocolStr[(int)(Var.protocol.MODBUS_RTU)]);
+					cboProtocol.Items.Add(Var.protocolStr[(int)(Var.protocol.MODBUS_ASCII)]);
 				}
             
                 for (int i = 10; i >= 3; i--)

@@ -77,7 +77,7 @@ namespace LANNOTRA
         /// <summary>
         /// Positions in the dialogs' protocol list
         /// </summary>
-        public enum protocol { ASCII_WITHOUT_CHECKSUM = 0, ASCII_WITH_CHECKSUM = 1, MODBUS_RTU = 2 }
+        public enum protocol { DCON = 0, MODBUS_RTU = 1, MODBUS_ASCII = 2 }
 
         public static string[] protocolStr = new string[] { "DCON", "Modbus RTU", "Modbus ASCII" };
 
