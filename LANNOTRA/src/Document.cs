@@ -33,9 +33,9 @@ namespace LANNOTRA {
 				 { 
 						LoadSearchOption() ;  
 				 } 
-				 catch ( Exception value ) 
+				 catch ( Exception ex ) 
 				 { 
-						EventCenter.Raise( value.Message  , "Exception when tring to load search options" );  
+						EventCenter.Raise( ex.Message  , "Exception when tring to load search options" );  
 						return ;  
 				 }  
 			 }
@@ -45,9 +45,9 @@ namespace LANNOTRA {
 				 { 
 						SaveSearchOption() ;  
 				 } 
-				 catch ( Exception value ) 
+				 catch ( Exception ex ) 
 				 { 
-						EventCenter.Raise( value.Message  , "Exception when tring to save search options" );  
+						EventCenter.Raise( ex.Message  , "Exception when tring to save search options" );  
 						return ;  
 				 }  
 			 }  
@@ -95,9 +95,9 @@ namespace LANNOTRA {
 							 o.module.moduleClass     = tmp ;
 							 return true ;
 				     }  
-				     catch ( Exception value ) 
+				     catch ( Exception ex ) 
 				     {
-							 EventCenter.Raise( value.Message , "Not Supported Module "+id ) ;   
+							 EventCenter.Raise( ex.Message , "Not Supported Module "+id ) ;   
 							 return false ;
 				     }      
 		  }
@@ -271,31 +271,31 @@ namespace LANNOTRA {
 
 				 for ( int cnt2=0 ; cnt2< devCnt ;cnt2 ++ ) {
 						string key = "Interface_"+ String.Format("{0:00}",cnt) + "_Device_" + String.Format("{0:000}",cnt2)  ;
-						CIO zio =  cInterface[cnt2] ;  
-						if ( zio.useProtocol==0 ) 
-								ini.WriteINI( key ,    "DeviceName" , "I-"+zio.module.ID)  ; 
+						CIO device =  cInterface[cnt2] ;  
+						if ( device.useProtocol==0 ) 
+								ini.WriteINI( key ,    "DeviceName" , "I-"+device.module.ID)  ; 
 						else  
-								ini.WriteINI( key ,    "DeviceName" , "M-"+zio.module.ID)  ; 
-						ini.WriteINI( key ,    "IOType" , zio.module.moduleType.ToString())  ; 
-			            ini.WriteINI( key ,    "ServiceCount" , zio.module.serviceCnt.ToString())  ; 
-						ini.WriteINI( key ,    "NetID" , zio.netAddress.ToString())  ; 
-						ini.WriteINI( key ,    "Slot" , zio.slotLocate.ToString())  ; 
-						ini.WriteINI( key ,    "Description" , zio.module.ioDescr)  ; 
-						ini.WriteINI( key ,    "AICh" , zio.module.aiCh.ToString())  ; 
-						ini.WriteINI( key ,    "AOCh" , zio.module.aoCh.ToString())  ; 
-						ini.WriteINI( key ,    "DICh" , zio.module.diCh.ToString())  ; 
-						ini.WriteINI( key ,    "DOCh" , zio.module.doCh.ToString())  ; 
-						ini.WriteINI( key ,    "CFCh" , zio.module.cfCh.ToString())  ; 
-						ini.WriteINI( key ,    "Timeout" , zio.useTimeout.ToString())  ; 
+								ini.WriteINI( key ,    "DeviceName" , "M-"+device.module.ID)  ; 
+						ini.WriteINI( key ,    "IOType" , device.module.moduleType.ToString())  ; 
+			            ini.WriteINI( key ,    "ServiceCount" , device.module.serviceCnt.ToString())  ; 
+						ini.WriteINI( key ,    "NetID" , device.netAddress.ToString())  ; 
+						ini.WriteINI( key ,    "Slot" , device.slotLocate.ToString())  ; 
+						ini.WriteINI( key ,    "Description" , device.module.ioDescr)  ; 
+						ini.WriteINI( key ,    "AICh" , device.module.aiCh.ToString())  ; 
+						ini.WriteINI( key ,    "AOCh" , device.module.aoCh.ToString())  ; 
+						ini.WriteINI( key ,    "DICh" , device.module.diCh.ToString())  ; 
+						ini.WriteINI( key ,    "DOCh" , device.module.doCh.ToString())  ; 
+						ini.WriteINI( key ,    "CFCh" , device.module.cfCh.ToString())  ; 
+						ini.WriteINI( key ,    "Timeout" , device.useTimeout.ToString())  ; 
 						
-						CmdStruct  cmd = zio.module.cmdList ; 
-						ConfigStruct configCmd = zio.module.configList ; 
+						CmdStruct  cmd = device.module.cmdList ; 
+						ConfigStruct configCmd = device.module.configList ; 
 						
 						int cnt_s = cmd.Count ; 
 						for ( int cnt3=0; cnt3< cnt_s ; cnt3 ++ ) {
 
 							string key2 = key + "_Service_" + String.Format("{0:00}",cnt3)  ;
-							ServiceCmd sCmd = zio.module.cmdList[cnt3] ; 
+							ServiceCmd sCmd = device.module.cmdList[cnt3] ; 
 							
 							ini.WriteINI( key2 ,    "ServiceType" , sCmd.serviceType.ToString())  ; 
 							ini.WriteINI( key2 ,    "ReadCmd" , sCmd.readCmd)  ; 
@@ -388,47 +388,47 @@ namespace LANNOTRA {
 								ini.ReadINI( "Interface_"+String.Format("{0:00}",cnt) , "Timeout" , "200" , ref tmp)  ;
 								cInterface.useTimeout= Convert.ToInt16(tmp) ; 
 							    ini.ReadINI( "Interface_"+String.Format("{0:00}",cnt) , "DeviceCount" , "0" , ref tmp)  ;
-							    int key =  Convert.ToInt32(tmp) ; 
-							    for ( int subCnt=0 ; subCnt<key ; subCnt++) {
+							    int devCnt =  Convert.ToInt32(tmp) ; 
+							    for ( int subCnt=0 ; subCnt<devCnt ; subCnt++) {
 									string ckey =  "Interface_"+String.Format("{0:00}",cnt) + "_Device_" + String.Format("{0:000}",subCnt)  ;
-									CIO newZIO1 = new CIO() ; 
-									newZIO1.usePort = portIndex ; 
-									newZIO1.useTimeout = cInterface.useTimeout ; 
-									newZIO1.useChecksum = cInterface.useChecksum ; 
-									newZIO1.useProtocol = cInterface.useProtocol ; 
-									newZIO1.useBaudrate = Var.GetBaudIndex(baudrate) ; 
-									newZIO1.useDataBit = databit ; 
-									newZIO1.useParity = paritybit ; 
-									newZIO1.useStopBit = stopbit ; 
+									CIO device = new CIO() ; 
+									device.usePort = portIndex ; 
+									device.useTimeout = cInterface.useTimeout ; 
+									device.useChecksum = cInterface.useChecksum ; 
+									device.useProtocol = cInterface.useProtocol ; 
+									device.useBaudrate = Var.GetBaudIndex(baudrate) ; 
+									device.useDataBit = databit ; 
+									device.useParity = paritybit ; 
+									device.useStopBit = stopbit ; 
 									ini.ReadINI( ckey  ,    "DeviceName" , "0" , ref tmp);
-									newZIO1.module.ID=tmp.Substring(2);   // written as "I-" or "M-" + ID 
+									device.module.ID=tmp.Substring(2);   // written as "I-" or "M-" + ID 
 									ini.ReadINI( ckey ,    "Description" , "0" , ref tmp);
-									newZIO1.module.ioDescr=tmp;
+									device.module.ioDescr=tmp;
 									ini.ReadINI( ckey ,    "IOType" , "0" , ref tmp);
-									newZIO1.module.moduleType= Convert.ToInt16(tmp) ; 
+									device.module.moduleType= Convert.ToInt16(tmp) ; 
 									ini.ReadINI( ckey  ,    "ServiceCount" , "0" , ref tmp);
-									newZIO1.module.serviceCnt= Convert.ToInt16(tmp) ; 
+									device.module.serviceCnt= Convert.ToInt16(tmp) ; 
 									ini.ReadINI( ckey  ,    "NetID" , "0" , ref tmp);
-									newZIO1.netAddress= Convert.ToInt16(tmp) ; 
+									device.netAddress= Convert.ToInt16(tmp) ; 
 									ini.ReadINI( ckey  ,    "Slot" , "0" , ref tmp);
-									newZIO1.slotLocate= Convert.ToInt16(tmp) ; 
+									device.slotLocate= Convert.ToInt16(tmp) ; 
 									ini.ReadINI( ckey  ,    "AICh" , "0" , ref tmp);
-									newZIO1.module.aiCh=  Convert.ToInt16(tmp) ; 
+									device.module.aiCh=  Convert.ToInt16(tmp) ; 
 									ini.ReadINI( ckey  ,    "AOCh" , "0" , ref tmp);
-									newZIO1.module.aoCh=  Convert.ToInt16(tmp) ; 
+									device.module.aoCh=  Convert.ToInt16(tmp) ; 
 									ini.ReadINI( ckey  ,    "DICh" , "0" , ref tmp);
-									newZIO1.module.diCh=  Convert.ToInt16(tmp) ; 
+									device.module.diCh=  Convert.ToInt16(tmp) ; 
 									ini.ReadINI( ckey  ,    "DOCh" , "0" , ref tmp);
-									newZIO1.module.doCh=  Convert.ToInt16(tmp) ; 
+									device.module.doCh=  Convert.ToInt16(tmp) ; 
 									ini.ReadINI( ckey  ,    "CFCh" , "0" , ref tmp);
-									newZIO1.module.cfCh=  Convert.ToInt16(tmp) ; 
+									device.module.cfCh=  Convert.ToInt16(tmp) ; 
 									ini.ReadINI( ckey  ,    "Timeout" , "0" , ref tmp);
-									newZIO1.useTimeout=  Convert.ToInt16(tmp) ; 
-									newZIO1.module.cmdList.Clear() ; 
+									device.useTimeout=  Convert.ToInt16(tmp) ; 
+									device.module.cmdList.Clear() ; 
 									
-									CmdStruct  cmd = newZIO1.module.cmdList ; 
-									ConfigStruct configCmd = newZIO1.module.configList ; 
-									int cnt_s = newZIO1.module.serviceCnt ;  
+									CmdStruct  cmd = device.module.cmdList ; 
+									ConfigStruct configCmd = device.module.configList ; 
+									int cnt_s = device.module.serviceCnt ;  
 									for ( int subCnt2=0 ; subCnt2< cnt_s ; subCnt2 ++ ) {
 										string dKey = ckey + "_Service_" +String.Format("{0:00}",subCnt2)  ; 
 										ServiceCmd sCmd = new ServiceCmd() ; 
@@ -463,18 +463,18 @@ namespace LANNOTRA {
 										cmd.Add(sCmd) ;   
 									}
 									Int32 configCnt = 0 ; 
-									string cKey = ckey  + "_Config"; 
-									ini.ReadINI( cKey  ,    "TOTAL" , "0" , ref tmp);
+									string configKey = ckey  + "_Config"; 
+									ini.ReadINI( configKey  ,    "TOTAL" , "0" , ref tmp);
 									configCnt =  Convert.ToInt32(tmp) ;  
 									for( int subCnt2=0 ; subCnt2 < configCnt ; subCnt2++  ) {
-									        ini.ReadINI( cKey  ,    "N"+String.Format("{0:000}",subCnt2) , "0" , ref tmp);
+									        ini.ReadINI( configKey  ,    "N"+String.Format("{0:000}",subCnt2) , "0" , ref tmp);
 									        string cmdName = tmp ; 
 											CmdPattern cmdPattern = new CmdPattern(cmdName);
-									        ini.ReadINI( cKey  ,    "W"+String.Format("{0:000}",subCnt2) , "0" , ref tmp);
+									        ini.ReadINI( configKey  ,    "W"+String.Format("{0:000}",subCnt2) , "0" , ref tmp);
 											cmdPattern.cmd = tmp ; 
 											configCmd.Add(cmdPattern);
 									}
-									cInterface.Add(newZIO1) ; 
+									cInterface.Add(device) ; 
 								}
 						}
 					}
@@ -684,16 +684,16 @@ namespace LANNOTRA {
 								configArr[cnt] = null ; 
 					}
 				}
-				catch ( Exception value ) 
+				catch ( Exception ex ) 
 				{
-					EventCenter.Raise( "Exception to load " + autoConfigPath+file +value.Message , "Can not load auto configuration commands ") ; 
+					EventCenter.Raise( "Exception to load " + autoConfigPath+file +ex.Message , "Can not load auto configuration commands ") ; 
 				}
 				try 
                 {
                         OfflineConfigEvent() ; 
                                
                 } 
-                catch  (Exception value ) 
+                catch  (Exception ex ) 
                 { 
                    
                 } 
@@ -714,18 +714,18 @@ namespace LANNOTRA {
 						configArr[slot] = item ; 
 						SaveSlotAutoConfigCmd(file) ; 
 			  }
-			  catch ( Exception value ) 
+			  catch ( Exception ex ) 
  			  {
-					 EventCenter.Raise( "Exception to add "+id+" to auto configuration data structure " + value.Message , "AddSlotAutoConfigCmd failed") ;
+					 EventCenter.Raise( "Exception to add "+id+" to auto configuration data structure " + ex.Message , "AddSlotAutoConfigCmd failed") ;
  			  }
  			  try 
                 {
                         OfflineConfigEvent() ; 
                                
                 } 
-                catch  (Exception value ) 
+                catch  (Exception ex ) 
                 { 
-                      Console.WriteLine("Step 2" + value.Message)  ; 
+                      Console.WriteLine("Step 2" + ex.Message)  ; 
                 } 
 
 			   
@@ -755,9 +755,9 @@ namespace LANNOTRA {
 				  }
 				  ini.Save(file) ;
 			  }
-			  catch ( Exception value ) 
+			  catch ( Exception ex ) 
 			  {
-					 EventCenter.Raise( "Exception to save "+autoConfigPath+file+" "+ value.Message , "SaveSlotAutoConfigCmd failed") ; 
+					 EventCenter.Raise( "Exception to save "+autoConfigPath+file+" "+ ex.Message , "SaveSlotAutoConfigCmd failed") ; 
 			  }
 		}
 

@@ -223,7 +223,7 @@ namespace LANNOTRA
 
 			short iLoop ;
 
-			short instance = sOption.portNumber ;
+			short port = sOption.portNumber ;
 			
             short retShort = 0;
             string retStr = string.Empty;
@@ -231,7 +231,7 @@ namespace LANNOTRA
 			SearchRun = true  ;			
 
 			if ( PortOpen == true ) {												// port IO open OK	
-				ClearIO( 0 , instance ) ;  // search all protocol						// clear all items in comports
+				ClearIO( 0 , port ) ;  // search all protocol						// clear all items in comports
 				if (sOption.startAddress > sOption.endAddress) sOption.startAddress = 0 ;   // avoid address  fault
 
 				for ( short address = sOption.startAddress ; address <= sOption.endAddress ; address ++ ) {  // each address
@@ -240,7 +240,7 @@ namespace LANNOTRA
 
 							int baudIndex = (int) sOption.baudrate[iLoop] ;
 							int baudrate =  Var.BaudRateSelection[baudIndex] ;
-							IOAPI.uart_ChangeBaudrate(instance , baudrate ) ;						// pass
+							IOAPI.uart_ChangeBaudrate(port , baudrate ) ;						// pass
 							if (sOption.useDCON == true) {										// search DCON
 								if (sOption.noChecksum == true) {					
 
@@ -248,7 +248,7 @@ namespace LANNOTRA
 									if (sOption.useN81 == true ) {	// N81	
 										searchedIO = new CIO();
 										searchedIO.slotLocate = -1;			// no used in search
-										searchedIO.usePort = instance ;
+										searchedIO.usePort = port ;
 										searchedIO.netAddress = address ;
 										searchedIO.useTimeout = sOption.useTimeout ;
 										searchedIO.useProtocol = 0 ;
@@ -257,7 +257,7 @@ namespace LANNOTRA
 										searchedIO.useDataBit = 8 ;
 										searchedIO.useParity = 0 ;
 										searchedIO.useStopBit = 1 ;
-										IOAPI.uart_ChangeFormat(instance , (byte) searchedIO.useDataBit , (byte) searchedIO.useParity ,  (byte) searchedIO.useStopBit ) ;
+										IOAPI.uart_ChangeFormat(port , (byte) searchedIO.useDataBit , (byte) searchedIO.useParity ,  (byte) searchedIO.useStopBit ) ;
 										retShort = Protocol.Protocol.GetModuleName(searchedIO,ref retStr);
 										if (retShort ==0 && retStr.Length > 3 ) {
 											searchedIO.module.ID = retStr;							// get module name
@@ -267,7 +267,7 @@ namespace LANNOTRA
 									else if (sOption.useN82 == true ) {		// N82
 										searchedIO = new CIO();
 										searchedIO.slotLocate = -1;			// no used in search
-										searchedIO.usePort = instance ;
+										searchedIO.usePort = port ;
 										searchedIO.netAddress = address ;
 										searchedIO.useTimeout = sOption.useTimeout ;
 										searchedIO.useProtocol = 0 ;
@@ -276,7 +276,7 @@ namespace LANNOTRA
 										searchedIO.useDataBit = 8 ;
 										searchedIO.useParity = 0 ;
 										searchedIO.useStopBit = 2 ;
-										IOAPI.uart_ChangeFormat(instance , (byte) searchedIO.useDataBit , (byte) searchedIO.useParity ,  (byte) searchedIO.useStopBit ) ;
+										IOAPI.uart_ChangeFormat(port , (byte) searchedIO.useDataBit , (byte) searchedIO.useParity ,  (byte) searchedIO.useStopBit ) ;
 										retShort = Protocol.Protocol.GetModuleName(searchedIO,ref retStr);
 										if (retShort ==0 && retStr.Length > 3 ) {
 											searchedIO.module.ID = retStr;							// get module name
@@ -286,7 +286,7 @@ namespace LANNOTRA
 									else if (sOption.useEven == true ) {		// Even
 										searchedIO = new CIO();
 										searchedIO.slotLocate = -1;			// no used in search
-										searchedIO.usePort = instance ;
+										searchedIO.usePort = port ;
 										searchedIO.netAddress = address ;
 										searchedIO.useTimeout = sOption.useTimeout ;
 										searchedIO.useProtocol = 0 ;
@@ -295,7 +295,7 @@ namespace LANNOTRA
 										searchedIO.useDataBit = 8 ;
 										searchedIO.useParity = 2 ;
 										searchedIO.useStopBit = 1 ;
-										IOAPI.uart_ChangeFormat(instance , (byte) searchedIO.useDataBit , (byte) searchedIO.useParity ,  (byte) searchedIO.useStopBit ) ;
+										IOAPI.uart_ChangeFormat(port , (byte) searchedIO.useDataBit , (byte) searchedIO.useParity ,  (byte) searchedIO.useStopBit ) ;
 										retShort = Protocol.Protocol.GetModuleName(searchedIO,ref retStr);
 										if (retShort ==0 && retStr.Length > 3 ) {
 											searchedIO.module.ID = retStr;							// get module name
@@ -305,7 +305,7 @@ namespace LANNOTRA
 									else if (sOption.useOdd == true ) {			// Odd
 										searchedIO = new CIO();
 										searchedIO.slotLocate = -1;			// no used in search
-										searchedIO.usePort = instance ;
+										searchedIO.usePort = port ;
 										searchedIO.netAddress = address ;
 										searchedIO.useTimeout = sOption.useTimeout ;
 										searchedIO.useProtocol = 0 ;
@@ -314,7 +314,7 @@ namespace LANNOTRA
 										searchedIO.useDataBit = 8 ;
 										searchedIO.useParity = 1 ;
 										searchedIO.useStopBit = 1 ;
-										IOAPI.uart_ChangeFormat(instance , (byte) searchedIO.useDataBit , (byte) searchedIO.useParity ,  (byte) searchedIO.useStopBit ) ;
+										IOAPI.uart_ChangeFormat(port , (byte) searchedIO.useDataBit , (byte) searchedIO.useParity ,  (byte) searchedIO.useStopBit ) ;
 										retShort = Protocol.Protocol.GetModuleName(searchedIO,ref retStr);
 										if (retShort ==0 && retStr.Length > 3 ) {
 											searchedIO.module.ID = retStr;							// get module name
@@ -327,7 +327,7 @@ namespace LANNOTRA
 									if (sOption.useN81 == true ) {	// N81	
 										searchedIO = new CIO();
 										searchedIO.slotLocate = -1;			// no used in search
-										searchedIO.usePort = instance ;
+										searchedIO.usePort = port ;
 										searchedIO.netAddress = address ;
 										searchedIO.useTimeout = sOption.useTimeout ;
 										searchedIO.useProtocol = 0 ;
@@ -336,7 +336,7 @@ namespace LANNOTRA
 										searchedIO.useParity = 0 ;
 										searchedIO.useStopBit = 1 ;
 										searchedIO.useChecksum = 1 ;
-										IOAPI.uart_ChangeFormat(instance , (byte) searchedIO.useDataBit , (byte) searchedIO.useParity ,  (byte) searchedIO.useStopBit ) ;
+										IOAPI.uart_ChangeFormat(port , (byte) searchedIO.useDataBit , (byte) searchedIO.useParity ,  (byte) searchedIO.useStopBit ) ;
 										retShort = Protocol.Protocol.GetModuleName(searchedIO,ref retStr);
 										if (retShort ==0 && retStr.Length > 3 ) {
 											searchedIO.module.ID = retStr;							// get module name
@@ -346,7 +346,7 @@ namespace LANNOTRA
 									else if (sOption.useN82== true ) {		// N82
 										searchedIO = new CIO();
 										searchedIO.slotLocate = -1;			// no used in search
-										searchedIO.usePort = instance ;
+										searchedIO.usePort = port ;
 										searchedIO.netAddress = address ;
 										searchedIO.useTimeout = sOption.useTimeout ;
 										searchedIO.useProtocol = 0 ;
@@ -355,7 +355,7 @@ namespace LANNOTRA
 										searchedIO.useParity = 0 ;
 										searchedIO.useStopBit = 2 ;
 										searchedIO.useChecksum = 1 ;
-										IOAPI.uart_ChangeFormat(instance , (byte) searchedIO.useDataBit , (byte) searchedIO.useParity ,  (byte) searchedIO.useStopBit ) ;
+										IOAPI.uart_ChangeFormat(port , (byte) searchedIO.useDataBit , (byte) searchedIO.useParity ,  (byte) searchedIO.useStopBit ) ;
 										retShort = Protocol.Protocol.GetModuleName(searchedIO,ref retStr);
 										if (retShort ==0 && retStr.Length > 3 ) {
 											searchedIO.module.ID = retStr;							// get module name
@@ -365,7 +365,7 @@ namespace LANNOTRA
 										else if (sOption.useEven == true ) {		// Even
 										searchedIO = new CIO();
 										searchedIO.slotLocate = -1;			// no used in search
-										searchedIO.usePort = instance ;
+										searchedIO.usePort = port ;
 										searchedIO.netAddress = address ;
 										searchedIO.useTimeout = sOption.useTimeout ;
 										searchedIO.useProtocol = 0 ;
@@ -374,7 +374,7 @@ namespace LANNOTRA
 										searchedIO.useParity = 2 ;
 										searchedIO.useStopBit = 1 ;
 										searchedIO.useChecksum = 1 ;
-										IOAPI.uart_ChangeFormat(instance , (byte) searchedIO.useDataBit , (byte) searchedIO.useParity ,  (byte) searchedIO.useStopBit ) ;
+										IOAPI.uart_ChangeFormat(port , (byte) searchedIO.useDataBit , (byte) searchedIO.useParity ,  (byte) searchedIO.useStopBit ) ;
 										retShort = Protocol.Protocol.GetModuleName(searchedIO,ref retStr);
 										if (retShort ==0 && retStr.Length > 3 ) {
 											searchedIO.module.ID = retStr;							// get module name
@@ -384,7 +384,7 @@ namespace LANNOTRA
 									else if (sOption.useOdd == true ) {			// Odd
 										searchedIO = new CIO();
 										searchedIO.slotLocate = -1;			// no used in search
-										searchedIO.usePort = instance ;
+										searchedIO.usePort = port ;
 										searchedIO.netAddress = address ;
 										searchedIO.useTimeout = sOption.useTimeout ;
 										searchedIO.useProtocol = 0 ;
@@ -393,7 +393,7 @@ namespace LANNOTRA
 										searchedIO.useParity = 1 ;
 										searchedIO.useStopBit = 1 ;
 										searchedIO.useChecksum = 1 ;
-										IOAPI.uart_ChangeFormat(instance , (byte) searchedIO.useDataBit , (byte) searchedIO.useParity ,  (byte) searchedIO.useStopBit ) ;
+										IOAPI.uart_ChangeFormat(port , (byte) searchedIO.useDataBit , (byte) searchedIO.useParity ,  (byte) searchedIO.useStopBit ) ;
 										retShort = Protocol.Protocol.GetModuleName(searchedIO,ref retStr);
 										if (retShort ==0 && retStr.Length > 3 ) {
 											searchedIO.module.ID = retStr;							// get module name
@@ -406,7 +406,7 @@ namespace LANNOTRA
 								if (sOption.useN81 == true ) {	// N81	
 									searchedIO = new CIO();
 									searchedIO.slotLocate = -1;			// no used in search
-									searchedIO.usePort = instance ;
+									searchedIO.usePort = port ;
 									searchedIO.netAddress = address ;
 									searchedIO.useTimeout = sOption.useTimeout ;
 									searchedIO.useProtocol = 1 ;
@@ -415,7 +415,7 @@ namespace LANNOTRA
 									searchedIO.useParity = 0 ;
 									searchedIO.useStopBit = 1 ;
 									searchedIO.useChecksum = 0 ;
-									IOAPI.uart_ChangeFormat(instance , (byte) searchedIO.useDataBit , (byte) searchedIO.useParity ,  (byte) searchedIO.useStopBit ) ;
+									IOAPI.uart_ChangeFormat(port , (byte) searchedIO.useDataBit , (byte) searchedIO.useParity ,  (byte) searchedIO.useStopBit ) ;
 									retShort = Protocol.Protocol.GetModuleName(searchedIO,ref retStr);
 									if (retShort ==0 && retStr.Length > 3 ) {
 										searchedIO.module.ID = retStr;							// get module name
@@ -425,7 +425,7 @@ namespace LANNOTRA
 								else if (sOption.useN82 == true ) {		// N82
 									searchedIO = new CIO();
 									searchedIO.slotLocate = -1;			// no used in search
-									searchedIO.usePort = instance ;
+									searchedIO.usePort = port ;
 									searchedIO.netAddress = address ;
 									searchedIO.useTimeout = sOption.useTimeout ;
 									searchedIO.useProtocol = 1 ;
@@ -434,7 +434,7 @@ namespace LANNOTRA
 									searchedIO.useParity = 0 ;
 									searchedIO.useChecksum = 0 ;
 									searchedIO.useStopBit = 2 ;
-									IOAPI.uart_ChangeFormat(instance , (byte) searchedIO.useDataBit , (byte) searchedIO.useParity ,  (byte) searchedIO.useStopBit ) ;
+									IOAPI.uart_ChangeFormat(port , (byte) searchedIO.useDataBit , (byte) searchedIO.useParity ,  (byte) searchedIO.useStopBit ) ;
 									retShort = Protocol.Protocol.GetModuleName(searchedIO,ref retStr);
 									if (retShort ==0 && retStr.Length > 3 ) {
 										searchedIO.module.ID = retStr;							// get module name
@@ -444,7 +444,7 @@ namespace LANNOTRA
 								else if (sOption.useEven == true ) {		// Even
 									searchedIO = new CIO();
 									searchedIO.slotLocate = -1;			// no used in search
-									searchedIO.usePort = instance ;
+									searchedIO.usePort = port ;
 									searchedIO.netAddress = address ;
 									searchedIO.useTimeout = sOption.useTimeout ;
 									searchedIO.useProtocol = 1;
@@ -453,7 +453,7 @@ namespace LANNOTRA
 									searchedIO.useChecksum = 0 ;
 									searchedIO.useParity = 2 ;
 									searchedIO.useStopBit = 1 ;
-									IOAPI.uart_ChangeFormat(instance , (byte) searchedIO.useDataBit , (byte) searchedIO.useParity ,  (byte) searchedIO.useStopBit ) ;
+									IOAPI.uart_ChangeFormat(port , (byte) searchedIO.useDataBit , (byte) searchedIO.useParity ,  (byte) searchedIO.useStopBit ) ;
 									retShort = Protocol.Protocol.GetModuleName(searchedIO,ref retStr);
 									if (retShort ==0 && retStr.Length > 3 ) {
 										searchedIO.module.ID = retStr;							// get module name
@@ -463,7 +463,7 @@ namespace LANNOTRA
 								else if (sOption.useOdd == true ) {			// Odd
 									searchedIO = new CIO();
 									searchedIO.slotLocate = -1;			// no used in search
-									searchedIO.usePort = instance ;
+									searchedIO.usePort = port ;
 									searchedIO.netAddress = address ;
 									searchedIO.useTimeout = sOption.useTimeout ;
 									searchedIO.useProtocol = 1 ;
@@ -472,7 +472,7 @@ namespace LANNOTRA
 									searchedIO.useChecksum = 0 ;
 									searchedIO.useParity = 1 ;
 									searchedIO.useStopBit = 1 ;
-									IOAPI.uart_ChangeFormat(instance , (byte) searchedIO.useDataBit , (byte) searchedIO.useParity ,  (byte) searchedIO.useStopBit ) ;
+									IOAPI.uart_ChangeFormat(port , (byte) searchedIO.useDataBit , (byte) searchedIO.useParity ,  (byte) searchedIO.useStopBit ) ;
 									retShort = Protocol.Protocol.GetModuleName(searchedIO,ref retStr);
 									if (retShort ==0 && retStr.Length > 3 ) {
 										searchedIO.module.ID = retStr;							// get module name
@@ -487,7 +487,7 @@ namespace LANNOTRA
 								if (sOption.useN81 == true ) {	// N81	
 									searchedIO = new CIO();
 									searchedIO.slotLocate = -1;			// no used in search
-									searchedIO.usePort = instance ;
+									searchedIO.usePort = port ;
 									searchedIO.netAddress = address ;
 									searchedIO.useTimeout = sOption.useTimeout ;
 									searchedIO.useProtocol = 3 ;
@@ -496,7 +496,7 @@ namespace LANNOTRA
 									searchedIO.useParity = 0 ;
 									searchedIO.useStopBit = 1 ;
 									searchedIO.useChecksum = 0 ;
-									IOAPI.uart_ChangeFormat(instance , (byte) searchedIO.useDataBit , (byte) searchedIO.useParity ,  (byte) searchedIO.useStopBit ) ;
+									IOAPI.uart_ChangeFormat(port , (byte) searchedIO.useDataBit , (byte) searchedIO.useParity ,  (byte) searchedIO.useStopBit ) ;
 									retShort = Protocol.Protocol.GetModuleName(searchedIO,ref retStr);
 									if (retShort ==0 && retStr.Length > 3 ) {
 										searchedIO.module.ID = retStr;							// get module name
@@ -506,7 +506,7 @@ namespace LANNOTRA
 								else if (sOption.useN82 == true ) {		// N82
 									searchedIO = new CIO();
 									searchedIO.slotLocate = -1;			// no used in search
-									searchedIO.usePort = instance ;
+									searchedIO.usePort = port ;
 									searchedIO.netAddress = address ;
 									searchedIO.useTimeout = sOption.useTimeout ;
 									searchedIO.useProtocol = 3 ;
@@ -515,7 +515,7 @@ namespace LANNOTRA
 									searchedIO.useParity = 0 ;
 									searchedIO.useChecksum = 0 ;
 									searchedIO.useStopBit = 2 ;
-									IOAPI.uart_ChangeFormat(instance , (byte) searchedIO.useDataBit , (byte) searchedIO.useParity ,  (byte) searchedIO.useStopBit ) ;
+									IOAPI.uart_ChangeFormat(port , (byte) searchedIO.useDataBit , (byte) searchedIO.useParity ,  (byte) searchedIO.useStopBit ) ;
 									retShort = Protocol.Protocol.GetModuleName(searchedIO,ref retStr);
 									if (retShort ==0 && retStr.Length > 3 ) {
 										searchedIO.module.ID = retStr;							// get module name
@@ -525,7 +525,7 @@ namespace LANNOTRA
 								else if (sOption.useEven == true ) {		// Even
 									searchedIO = new CIO();
 									searchedIO.slotLocate = -1;			// no used in search
-									searchedIO.usePort = instance ;
+									searchedIO.usePort = port ;
 									searchedIO.netAddress = address ;
 									searchedIO.useTimeout = sOption.useTimeout ;
 									searchedIO.useProtocol = 3 ;
@@ -534,7 +534,7 @@ namespace LANNOTRA
 									searchedIO.useParity = 2 ;
 									searchedIO.useChecksum = 0 ;
 				                    searchedIO.useStopBit = 1 ;
-									IOAPI.uart_ChangeFormat(instance , (byte) searchedIO.useDataBit , (byte) searchedIO.useParity ,  (byte) searchedIO.useStopBit ) ;
+									IOAPI.uart_ChangeFormat(port , (byte) searchedIO.useDataBit , (byte) searchedIO.useParity ,  (byte) searchedIO.useStopBit ) ;
 									retShort = Protocol.Protocol.GetModuleName(searchedIO,ref retStr);
 									if (retShort ==0 && retStr.Length > 3 ) {
 										searchedIO.module.ID = retStr;							// get module name
@@ -544,7 +544,7 @@ namespace LANNOTRA
 								else if (sOption.useOdd == true ) {			// Odd
 									searchedIO = new CIO();
 									searchedIO.slotLocate = -1;			// no used in search
-									searchedIO.usePort = instance ;
+									searchedIO.usePort = port ;
 									searchedIO.netAddress = address ;
 									searchedIO.useTimeout = sOption.useTimeout ;
 									searchedIO.useProtocol = 3 ;
@@ -553,7 +553,7 @@ namespace LANNOTRA
 									searchedIO.useParity = 1 ;
 									searchedIO.useChecksum = 0 ;
 									searchedIO.useStopBit = 1 ;
-									IOAPI.uart_ChangeFormat(instance , (byte) searchedIO.useDataBit , (byte) searchedIO.useParity ,  (byte) searchedIO.useStopBit ) ;
+									IOAPI.uart_ChangeFormat(port , (byte) searchedIO.useDataBit , (byte) searchedIO.useParity ,  (byte) searchedIO.useStopBit ) ;
 									retShort = Protocol.Protocol.GetModuleName(searchedIO,ref retStr);
 									if (retShort ==0 && retStr.Length > 3 ) {
 										searchedIO.module.ID = retStr;							// get module name
