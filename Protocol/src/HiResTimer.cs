@@ -26,8 +26,7 @@ namespace LANNOTRA
         public HiResTimer()
         {
             frequency = 1000L;
-            int num = Platform.QueryPerformanceFrequency(ref frequency);
-            if (num != 0 && frequency != 1000L)
+            if (Platform.QueryPerformanceFrequency(ref frequency) != 0 && frequency != 1000L)
             {
                 isPerfCounterSupported = true;
             }

@@ -485,7 +485,7 @@ namespace LANNOTRA
                             client._TCPPort.GetStream().Write(sendBuf, 0, sendCnt);
                         }
 
-                        Thread.Sleep((int)io.delayTime);
+                        Thread.Sleep(io.delayTime);
 
                         try
                         {
@@ -509,7 +509,7 @@ namespace LANNOTRA
                                     if (io.useChecksum == 1)
                                     {
                                         for (int i = 0; i < readCnt - 2; i++)
-                                            checksum += (byte)recBuf[i];
+                                            checksum += recBuf[i];
                                         checksum = (byte)(checksum & 0xFF);
                                         if (String.Format("{0:X2}", checksum) == rec2.Substring(readCnt - 2, 2))
                                         {
@@ -606,7 +606,7 @@ namespace LANNOTRA
             byte[] crc = new byte[2];
             byte[] tmpSend = new byte[1024];
             byte[] recTemp = new byte[1024];
-            byte[] sendByte = new byte[(int)sendCnt + 2];
+            byte[] sendByte = new byte[sendCnt + 2];
 
             ClientInterface client = GetClient(io);
 
@@ -625,7 +625,6 @@ namespace LANNOTRA
                     if (io.useProtocol == (int)Var.ProtocolUsed.MODBUSRTU)
                     {
                         tmpSend = new byte[sendCnt];
-                        crc = new byte[2];
                         for (int i = 0; i < sendCnt; i++)
                         {
                             sendByte[i] = cmdByte[i];
@@ -655,8 +654,7 @@ namespace LANNOTRA
                         }
                         string cmdString = cmdStr + String.Format("{0:X2}", Modbus.CalculateLrc(tmpSend));
                         cmdString += "\r\n";
-                        byte[] asciiByteTrans = new byte[cmdString.Length];
-                        asciiByteTrans = Str2AscArr(cmdString);
+                        byte[] asciiByteTrans = Str2AscArr(cmdString);
 
                         if (client._IOPort.IsOpen)
                         {
@@ -666,7 +664,7 @@ namespace LANNOTRA
                         }
                     }
 
-                    Thread.Sleep((int)io.delayTime);
+                    Thread.Sleep(io.delayTime);
 
                     error = ReadResp(client, io, ref readCnt, recTemp, ref wT);
 
@@ -675,8 +673,6 @@ namespace LANNOTRA
                         p.rec = string.Empty;
                         if (io.useProtocol == (int)Var.ProtocolUsed.MODBUSRTU)
                         {
-                            crc = new byte[2];
-
                             for (int i = 0; i < readCnt; i++)
                             {
                                 recBuf[i] = recTemp[i];
@@ -688,10 +684,10 @@ namespace LANNOTRA
                                 error = (short)Var.ErrorCode.ERR_MODBUS_FUNCTIONWRONG;
                                 continue;
                             }
-                            tmpSend = new byte[(short)(readCnt - 2)];
+                            tmpSend = new byte[readCnt - 2];
                             for (int i = 0; i < readCnt - 2; i++)
                             {
-                                tmpSend[i] = (byte)recBuf[i];
+                                tmpSend[i] = recBuf[i];
                             }
                             crc = Modbus.CalculateCrc(tmpSend, readCnt - 2);
                             if ((recBuf[readCnt - 2] != crc[0]) || (recBuf[readCnt - 1] != crc[1]))
@@ -725,10 +721,8 @@ namespace LANNOTRA
                             }
                             else
                             {
-                                p.rec = string.Empty;
                                 p.rec = AscArr2Str(recTemp).TrimEnd('\0');
-                                byte[] asciiTrans = new byte[readCnt - 3];
-                                asciiTrans = Modbus.ModbusASCIIToByte(p.rec.Substring(1, readCnt - 3));
+                                byte[] asciiTrans = Modbus.ModbusASCIIToByte(p.rec.Substring(1, readCnt - 3));
                                 for (int i = 0; i < asciiTrans.Length; i++)
                                     recBuf[i] = asciiTrans[i];
                                 checksum = Modbus.CalculateLrc(asciiTrans);
