@@ -22,13 +22,10 @@ namespace LANNOTRA {
 		private static string autoConfigPath    = Platform.GetAppPath()+"\\auto_config\\" ; 
 		private static string autoConfigINI     = "autoConfig.ini" ; 
 		public  static void Init( ) { 
-			 string idList = string.Empty ; 
-			 INI ini ;  
 			 FileInfo fileinfo = new FileInfo(configPath); 
 			 Utility.sOption = new SearchComportOption() ;  
 			 if ( fileinfo.Exists )
 			 {
-				ini = new INI(configPath , true);  
 				 try 
 				 { 
 						LoadSearchOption() ;  
@@ -70,17 +67,17 @@ namespace LANNOTRA {
 							 INI ini = new INI( modulePath+id+".ini" , false);   
 							 tmp = string.Empty ;  
 							 ini.ReadINI( id , "DI_CHANNEL_COUNT", "0", ref tmp);  
-							 o.module.diCh = (Int16)Convert.ToInt16(tmp) ;  
+							 o.module.diCh = Convert.ToInt16(tmp) ;  
 							 ini.ReadINI( id , "DO_CHANNEL_COUNT", "0", ref tmp);  
-							 o.module.doCh = (Int16)Convert.ToInt16(tmp) ;  
+							 o.module.doCh = Convert.ToInt16(tmp) ;  
 							 ini.ReadINI( id , "AI_CHANNEL_COUNT", "0", ref tmp);  
-							 o.module.aiCh = (Int16)Convert.ToInt16(tmp) ;  
+							 o.module.aiCh = Convert.ToInt16(tmp) ;  
 							 ini.ReadINI( id , "AO_CHANNEL_COUNT", "0", ref tmp);  
-							 o.module.aoCh = (Int16)Convert.ToInt16(tmp) ;  
+							 o.module.aoCh = Convert.ToInt16(tmp) ;  
 							 ini.ReadINI( id , "COUNT_FREQ_CHANNEL_COUNT", "0", ref tmp);  
-							 o.module.cfCh = (Int16)Convert.ToInt16(tmp) ;  
+							 o.module.cfCh = Convert.ToInt16(tmp) ;  
 							 ini.ReadINI( id , "PWM_CHANNEL_COUNT", "0", ref tmp);  
-							 o.module.pwmCh = (Int16)Convert.ToInt16(tmp) ;  
+							 o.module.pwmCh = Convert.ToInt16(tmp) ;  
 							 ini.ReadINI( id , "DESCRIPTION", "0", ref tmp); 
 							 o.module.ioDescr = tmp ; 
 							 if( tmp=="0" ) {
@@ -154,13 +151,13 @@ namespace LANNOTRA {
 						string tmp = string.Empty ;  
 						INI ini = new INI( configPath , false); 
 						ini.ReadINI( "COM" , "port" , "1", ref tmp);  
-						Utility.sOption.portNumber =  (Int16)Convert.ToInt16(tmp) ;
+						Utility.sOption.portNumber =  Convert.ToInt16(tmp) ;
 						
 						ini.ReadINI( "COM" , "start" , "1", ref tmp);  
-						Utility.sOption.startAddress = (Int16)Convert.ToInt16(tmp) ;
+						Utility.sOption.startAddress = Convert.ToInt16(tmp) ;
 						
 						ini.ReadINI( "COM" , "end" , "1", ref tmp);  
-						Utility.sOption.endAddress = (Int16)Convert.ToInt16(tmp) ; 
+						Utility.sOption.endAddress = Convert.ToInt16(tmp) ; 
 						
 						if ( Utility.sOption.endAddress < Utility.sOption.startAddress ) 
 						{
@@ -169,7 +166,7 @@ namespace LANNOTRA {
 						}
 						
 						ini.ReadINI( "COM" , "timeout" , "300", ref tmp); 
-                        Utility.sOption.useTimeout = (Int16)Convert.ToInt16(tmp);
+                        Utility.sOption.useTimeout = Convert.ToInt16(tmp);
                         Utility.sOption.baudrate.Clear();
 
                         for (int cnt = 10; cnt > 2; cnt--)
@@ -248,12 +245,11 @@ namespace LANNOTRA {
         {
             string[] OS = new string[10] { "PC", "WINPAC", "XPE", "CE_XPE", null, null, null, null, null, null };
              INI ini = new INI( searchIOPath , false);  
-			 ini.WriteINI( "System" , "Hardware" , OS[(int)Utility.OSPlatform] ) ; 
+			 ini.WriteINI( "System" , "Hardware" , OS[Utility.OSPlatform] ) ; 
 			 ini.WriteINI( "System" , "Utility" , Utility.GetVersion())  ; 
 			 ini.WriteINI( "System" , "Date" , DateTime.Now.ToShortDateString())  ; 
 			 int intCnt = IOAPI.InterfaceContainer.Count ; 
 			 ini.WriteINI( "Driver" , "InterfaceCount" , intCnt.ToString())  ;   
-			 Int16 iCnt = 0 ; 
 			 for ( int cnt=0 ; cnt< intCnt ;cnt ++ ) {
 					ClientInterface cInterface  = IOAPI.InterfaceContainer[cnt] ; 
 					int devCnt = cInterface.Count ;    
@@ -324,7 +320,6 @@ namespace LANNOTRA {
 		}
         public static bool LoadSearchIOInfo()
         {
-            string[] OS = new string[4] { "PC", "WINPAC", "XPE", "CE_XPE" };
                         string tmp = string.Empty ; 
 						if ( IOAPI.InterfaceContainer.Count ==0 ) {
 						 
@@ -334,19 +329,18 @@ namespace LANNOTRA {
 							int interfaceCnt = 0 ; 
 							ini.ReadINI( "Driver" , "InterfaceCount" , "0" , ref tmp)  ;
 							interfaceCnt = Convert.ToInt32(tmp) ; 
-							if ( (Int32)interfaceCnt == 0 ) 
+							if ( interfaceCnt == 0 ) 
 									return false ; 
 							for ( Int16 cnt=0 ; cnt<interfaceCnt ; cnt++) {
 							    Int16 portIndex = 0 ;  
 								Int16 interfaceType = 0 ; 
-								Int16 useChecksum = 0 ;
 								Int32 baudrate = 115200 ; 
 								Byte databit = 8 ; 
 								Byte paritybit = 0 ; 
 								Byte stopbit = 1 ;     
 							    ini.ReadINI( "Interface_"+String.Format("{0:00}",cnt) , "InterfaceType" , "0" , ref tmp)  ;
 							    interfaceType = Convert.ToInt16(tmp) ; 
-							    if (  (int)interfaceType == 0  )  {
+							    if (  interfaceType == 0  )  {
 										// UART
 										 ini.ReadINI( "Interface_"+String.Format("{0:00}",cnt) , "Port" , "0" , ref tmp)  ;
 										 portIndex = Convert.ToInt16(tmp) ; 
@@ -375,9 +369,8 @@ namespace LANNOTRA {
 								else {
 											// TCP
 											ini.ReadINI( "Interface_"+String.Format("{0:00}",cnt) , "IP" , "192.168.0.1" , ref tmp)  ;
-											string IP = tmp ; 
 											ClientInterface tcp = new ClientInterface( interfaceType , portIndex , null , null ) ; 
-											tcp.IP = IP ; 
+											tcp.IP = tmp ; 
 											IOAPI.InterfaceContainer.Add(tcp) ; 
 								}
 							    ClientInterface cInterface  = IOAPI.InterfaceContainer[cnt];  
@@ -468,8 +461,7 @@ namespace LANNOTRA {
 									configCnt =  Convert.ToInt32(tmp) ;  
 									for( int subCnt2=0 ; subCnt2 < configCnt ; subCnt2++  ) {
 									        ini.ReadINI( configKey  ,    "N"+String.Format("{0:000}",subCnt2) , "0" , ref tmp);
-									        string cmdName = tmp ; 
-											CmdPattern cmdPattern = new CmdPattern(cmdName);
+											CmdPattern cmdPattern = new CmdPattern(tmp);
 									        ini.ReadINI( configKey  ,    "W"+String.Format("{0:000}",subCnt2) , "0" , ref tmp);
 											cmdPattern.cmd = tmp ; 
 											configCmd.Add(cmdPattern);
@@ -519,21 +511,18 @@ namespace LANNOTRA {
 			  }
 			  fileinfo = new FileInfo(modulePath+id+".ini"); 
 			  if( fileinfo.Exists )  {
-						INI ini = new INI( modulePath+id+".ini" , false) ;
 						INI ini2 = new INI( languagePath+id+".ini" , false) ;
 						ini2.ReadINI( id , "TOTAL" , "0" , ref tmp);
 						if (tmp == "0") return false ;  
 						int iTotal = Convert.ToInt32(tmp) ;  
-                        string tmpStr = string.Empty;
                         tmpLanguage = string.Empty; 
 						INI ini3 = new INI(cLanguagePath , false)  ;
 						for ( int cnt= 0 ; cnt<iTotal ; cnt++ ){
 								 ini2.ReadINI( id , "U"+String.Format("{0:000}", cnt) , "0" , ref tmp);
-								 tmpStr = tmp ;  
-                                 if (tmpStr != "0")
+                                 if (tmp != "0")
                                  {
-                                     key.Add(tmpStr);
-                                     ini3.ReadINI("LANGUAGE", tmpStr, "0", ref tmpLanguage);
+                                     key.Add(tmp);
+                                     ini3.ReadINI("LANGUAGE", tmp, "0", ref tmpLanguage);
                                      val.Add(tmpLanguage);
                                  }
 						} 
@@ -565,7 +554,6 @@ namespace LANNOTRA {
         public  static bool SaveUILanguage( string id , string language , ArrayList key , ArrayList val , bool needSave)
         {
 	    	string tmp = string.Empty ; 
-			string tmpLanguage= string.Empty ; 
 			bool duplicate = false ; 
 			if ( language == "" ) {
 					language = "English" ;  
@@ -592,7 +580,7 @@ namespace LANNOTRA {
 					INI ini = new INI( modulePath+id+".ini" , true);
 					ini.ReadINI( id , "LANGUAGE" , "NOTSAVED", ref tmp);
 					
-					if ( (!needSave != false)  && ( tmp == "SAVED" ) )
+					if ( !needSave  && ( tmp == "SAVED" ) )
 							return true ; 
 					INI ini2 = new INI( languagePath+id+".ini" , false);
 					ini2.WriteINI( id , "TOTAL" , key.Count.ToString() );
@@ -641,7 +629,6 @@ namespace LANNOTRA {
 						file = autoConfigINI ; 
 			  FileInfo fileinfo = new FileInfo(autoConfigPath+file) ; 
 			  if ( fileinfo.Exists ) {
-					 AutoConfigStruct item = new AutoConfigStruct() ;
 					 INI ini  = new INI( autoConfigPath+file , false) ; 
 					 ini.ReadINI( "Slot"+slot.ToString() , "ID" , "0"  ,  ref tmp);
 					 if ( tmp != "0" ) {

@@ -167,7 +167,6 @@ namespace LANNOTRA
 		}
         public static bool OpenBackPlaneCom( ref short port )
         {
-            short prt = 0;
             if (OSPlatform == 1) port = 0;
             else if (OSPlatform == 2 || OSPlatform == 3) port = 1;
             if (IOAPI.uart_Open(port) == 0) 
@@ -257,7 +256,7 @@ namespace LANNOTRA
 										searchedIO.useDataBit = 8 ;
 										searchedIO.useParity = 0 ;
 										searchedIO.useStopBit = 1 ;
-										IOAPI.uart_ChangeFormat(port , (byte) searchedIO.useDataBit , (byte) searchedIO.useParity ,  (byte) searchedIO.useStopBit ) ;
+										IOAPI.uart_ChangeFormat(port , searchedIO.useDataBit , searchedIO.useParity , searchedIO.useStopBit ) ;
 										retShort = Protocol.Protocol.GetModuleName(searchedIO,ref retStr);
 										if (retShort ==0 && retStr.Length > 3 ) {
 											searchedIO.module.ID = retStr;							// get module name
@@ -276,7 +275,7 @@ namespace LANNOTRA
 										searchedIO.useDataBit = 8 ;
 										searchedIO.useParity = 0 ;
 										searchedIO.useStopBit = 2 ;
-										IOAPI.uart_ChangeFormat(port , (byte) searchedIO.useDataBit , (byte) searchedIO.useParity ,  (byte) searchedIO.useStopBit ) ;
+										IOAPI.uart_ChangeFormat(port , searchedIO.useDataBit , searchedIO.useParity , searchedIO.useStopBit ) ;
 										retShort = Protocol.Protocol.GetModuleName(searchedIO,ref retStr);
 										if (retShort ==0 && retStr.Length > 3 ) {
 											searchedIO.module.ID = retStr;							// get module name
@@ -295,7 +294,7 @@ namespace LANNOTRA
 										searchedIO.useDataBit = 8 ;
 										searchedIO.useParity = 2 ;
 										searchedIO.useStopBit = 1 ;
-										IOAPI.uart_ChangeFormat(port , (byte) searchedIO.useDataBit , (byte) searchedIO.useParity ,  (byte) searchedIO.useStopBit ) ;
+										IOAPI.uart_ChangeFormat(port , searchedIO.useDataBit , searchedIO.useParity , searchedIO.useStopBit ) ;
 										retShort = Protocol.Protocol.GetModuleName(searchedIO,ref retStr);
 										if (retShort ==0 && retStr.Length > 3 ) {
 											searchedIO.module.ID = retStr;							// get module name
@@ -314,7 +313,7 @@ namespace LANNOTRA
 										searchedIO.useDataBit = 8 ;
 										searchedIO.useParity = 1 ;
 										searchedIO.useStopBit = 1 ;
-										IOAPI.uart_ChangeFormat(port , (byte) searchedIO.useDataBit , (byte) searchedIO.useParity ,  (byte) searchedIO.useStopBit ) ;
+										IOAPI.uart_ChangeFormat(port , searchedIO.useDataBit , searchedIO.useParity , searchedIO.useStopBit ) ;
 										retShort = Protocol.Protocol.GetModuleName(searchedIO,ref retStr);
 										if (retShort ==0 && retStr.Length > 3 ) {
 											searchedIO.module.ID = retStr;							// get module name
@@ -336,7 +335,7 @@ namespace LANNOTRA
 										searchedIO.useParity = 0 ;
 										searchedIO.useStopBit = 1 ;
 										searchedIO.useChecksum = 1 ;
-										IOAPI.uart_ChangeFormat(port , (byte) searchedIO.useDataBit , (byte) searchedIO.useParity ,  (byte) searchedIO.useStopBit ) ;
+										IOAPI.uart_ChangeFormat(port , searchedIO.useDataBit , searchedIO.useParity , searchedIO.useStopBit ) ;
 										retShort = Protocol.Protocol.GetModuleName(searchedIO,ref retStr);
 										if (retShort ==0 && retStr.Length > 3 ) {
 											searchedIO.module.ID = retStr;							// get module name
@@ -355,7 +354,7 @@ namespace LANNOTRA
 										searchedIO.useParity = 0 ;
 										searchedIO.useStopBit = 2 ;
 										searchedIO.useChecksum = 1 ;
-										IOAPI.uart_ChangeFormat(port , (byte) searchedIO.useDataBit , (byte) searchedIO.useParity ,  (byte) searchedIO.useStopBit ) ;
+										IOAPI.uart_ChangeFormat(port , searchedIO.useDataBit , searchedIO.useParity , searchedIO.useStopBit ) ;
 										retShort = Protocol.Protocol.GetModuleName(searchedIO,ref retStr);
 										if (retShort ==0 && retStr.Length > 3 ) {
 											searchedIO.module.ID = retStr;							// get module name
@@ -374,7 +373,7 @@ namespace LANNOTRA
 										searchedIO.useParity = 2 ;
 										searchedIO.useStopBit = 1 ;
 										searchedIO.useChecksum = 1 ;
-										IOAPI.uart_ChangeFormat(port , (byte) searchedIO.useDataBit , (byte) searchedIO.useParity ,  (byte) searchedIO.useStopBit ) ;
+										IOAPI.uart_ChangeFormat(port , searchedIO.useDataBit , searchedIO.useParity , searchedIO.useStopBit ) ;
 										retShort = Protocol.Protocol.GetModuleName(searchedIO,ref retStr);
 										if (retShort ==0 && retStr.Length > 3 ) {
 											searchedIO.module.ID = retStr;							// get module name
@@ -393,7 +392,7 @@ namespace LANNOTRA
 										searchedIO.useParity = 1 ;
 										searchedIO.useStopBit = 1 ;
 										searchedIO.useChecksum = 1 ;
-										IOAPI.uart_ChangeFormat(port , (byte) searchedIO.useDataBit , (byte) searchedIO.useParity ,  (byte) searchedIO.useStopBit ) ;
+										IOAPI.uart_ChangeFormat(port , searchedIO.useDataBit , searchedIO.useParity , searchedIO.useStopBit ) ;
 										retShort = Protocol.Protocol.GetModuleName(searchedIO,ref retStr);
 										if (retShort ==0 && retStr.Length > 3 ) {
 											searchedIO.module.ID = retStr;							// get module name
@@ -415,7 +414,7 @@ namespace LANNOTRA
 									searchedIO.useParity = 0 ;
 									searchedIO.useStopBit = 1 ;
 									searchedIO.useChecksum = 0 ;
-									IOAPI.uart_ChangeFormat(port , (byte) searchedIO.useDataBit , (byte) searchedIO.useParity ,  (byte) searchedIO.useStopBit ) ;
+									IOAPI.uart_ChangeFormat(port , searchedIO.useDataBit , searchedIO.useParity , searchedIO.useStopBit ) ;
 									retShort = Protocol.Protocol.GetModuleName(searchedIO,ref retStr);
 									if (retShort ==0 && retStr.Length > 3 ) {
 										searchedIO.module.ID = retStr;							// get module name
@@ -434,7 +433,7 @@ namespace LANNOTRA
 									searchedIO.useParity = 0 ;
 									searchedIO.useChecksum = 0 ;
 									searchedIO.useStopBit = 2 ;
-									IOAPI.uart_ChangeFormat(port , (byte) searchedIO.useDataBit , (byte) searchedIO.useParity ,  (byte) searchedIO.useStopBit ) ;
+									IOAPI.uart_ChangeFormat(port , searchedIO.useDataBit , searchedIO.useParity , searchedIO.useStopBit ) ;
 									retShort = Protocol.Protocol.GetModuleName(searchedIO,ref retStr);
 									if (retShort ==0 && retStr.Length > 3 ) {
 										searchedIO.module.ID = retStr;							// get module name
@@ -453,7 +452,7 @@ namespace LANNOTRA
 									searchedIO.useChecksum = 0 ;
 									searchedIO.useParity = 2 ;
 									searchedIO.useStopBit = 1 ;
-									IOAPI.uart_ChangeFormat(port , (byte) searchedIO.useDataBit , (byte) searchedIO.useParity ,  (byte) searchedIO.useStopBit ) ;
+									IOAPI.uart_ChangeFormat(port , searchedIO.useDataBit , searchedIO.useParity , searchedIO.useStopBit ) ;
 									retShort = Protocol.Protocol.GetModuleName(searchedIO,ref retStr);
 									if (retShort ==0 && retStr.Length > 3 ) {
 										searchedIO.module.ID = retStr;							// get module name
@@ -472,7 +471,7 @@ namespace LANNOTRA
 									searchedIO.useChecksum = 0 ;
 									searchedIO.useParity = 1 ;
 									searchedIO.useStopBit = 1 ;
-									IOAPI.uart_ChangeFormat(port , (byte) searchedIO.useDataBit , (byte) searchedIO.useParity ,  (byte) searchedIO.useStopBit ) ;
+									IOAPI.uart_ChangeFormat(port , searchedIO.useDataBit , searchedIO.useParity , searchedIO.useStopBit ) ;
 									retShort = Protocol.Protocol.GetModuleName(searchedIO,ref retStr);
 									if (retShort ==0 && retStr.Length > 3 ) {
 										searchedIO.module.ID = retStr;							// get module name
@@ -496,7 +495,7 @@ namespace LANNOTRA
 									searchedIO.useParity = 0 ;
 									searchedIO.useStopBit = 1 ;
 									searchedIO.useChecksum = 0 ;
-									IOAPI.uart_ChangeFormat(port , (byte) searchedIO.useDataBit , (byte) searchedIO.useParity ,  (byte) searchedIO.useStopBit ) ;
+									IOAPI.uart_ChangeFormat(port , searchedIO.useDataBit , searchedIO.useParity , searchedIO.useStopBit ) ;
 									retShort = Protocol.Protocol.GetModuleName(searchedIO,ref retStr);
 									if (retShort ==0 && retStr.Length > 3 ) {
 										searchedIO.module.ID = retStr;							// get module name
@@ -515,7 +514,7 @@ namespace LANNOTRA
 									searchedIO.useParity = 0 ;
 									searchedIO.useChecksum = 0 ;
 									searchedIO.useStopBit = 2 ;
-									IOAPI.uart_ChangeFormat(port , (byte) searchedIO.useDataBit , (byte) searchedIO.useParity ,  (byte) searchedIO.useStopBit ) ;
+									IOAPI.uart_ChangeFormat(port , searchedIO.useDataBit , searchedIO.useParity , searchedIO.useStopBit ) ;
 									retShort = Protocol.Protocol.GetModuleName(searchedIO,ref retStr);
 									if (retShort ==0 && retStr.Length > 3 ) {
 										searchedIO.module.ID = retStr;							// get module name
@@ -534,7 +533,7 @@ namespace LANNOTRA
 									searchedIO.useParity = 2 ;
 									searchedIO.useChecksum = 0 ;
 				                    searchedIO.useStopBit = 1 ;
-									IOAPI.uart_ChangeFormat(port , (byte) searchedIO.useDataBit , (byte) searchedIO.useParity ,  (byte) searchedIO.useStopBit ) ;
+									IOAPI.uart_ChangeFormat(port , searchedIO.useDataBit , searchedIO.useParity , searchedIO.useStopBit ) ;
 									retShort = Protocol.Protocol.GetModuleName(searchedIO,ref retStr);
 									if (retShort ==0 && retStr.Length > 3 ) {
 										searchedIO.module.ID = retStr;							// get module name
@@ -553,7 +552,7 @@ namespace LANNOTRA
 									searchedIO.useParity = 1 ;
 									searchedIO.useChecksum = 0 ;
 									searchedIO.useStopBit = 1 ;
-									IOAPI.uart_ChangeFormat(port , (byte) searchedIO.useDataBit , (byte) searchedIO.useParity ,  (byte) searchedIO.useStopBit ) ;
+									IOAPI.uart_ChangeFormat(port , searchedIO.useDataBit , searchedIO.useParity , searchedIO.useStopBit ) ;
 									retShort = Protocol.Protocol.GetModuleName(searchedIO,ref retStr);
 									if (retShort ==0 && retStr.Length > 3 ) {
 										searchedIO.module.ID = retStr;							// get module name
