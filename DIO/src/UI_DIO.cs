@@ -471,21 +471,21 @@ namespace LANNOTRA
 
 		private void DOButtonHandler(object sender, System.EventArgs e)
 		{
-			short status= 0,ch=0,ret=0;
+			short status= 0,ch=0;
 			
             ch = System.Convert.ToInt16(((CheckBox)sender).Name.Substring(2));	
             status = (short)(1 - doBit[ch]);
 			
-			ret =mIO.WriteDO(ch,status);
+			mIO.WriteDO(ch,status);
 		}
 
 		private void ClrCntButtonHandler(object sender, System.EventArgs e)
 		{
-			short status= 0,ch=0,ret=0;
+			short ch=0;
 			
 			ch = System.Convert.ToInt16(((Button)sender).Name.Substring(3));			
 					
-			ret =mIO.ClearDICnt(ch);
+			mIO.ClearDICnt(ch);
 		}
 
 		private void OnConfigEvent(int grade, string title, string message)
@@ -530,7 +530,6 @@ namespace LANNOTRA
             string label = string.Empty;
             System.Collections.ArrayList nameArr = new System.Collections.ArrayList();
             System.Collections.ArrayList labelArr = new System.Collections.ArrayList();
-            string pwdCal = string.Empty;
 
             try
             {
@@ -554,7 +553,7 @@ namespace LANNOTRA
                                 if (itemC is TextBox) continue;
                                 if (itemC is ListBox) continue;
 
-                                name = itemC.Name.ToString();
+                                name = itemC.Name;
                                 label = itemC.Text;
                                 if ((label != "") && (label != null))
                                 {
@@ -570,7 +569,7 @@ namespace LANNOTRA
                     }
                     else
                     {
-                        name = c.Name.ToString();
+                        name = c.Name;
                         label = c.Text;
                         if ((label != "") && (label != null))
                         {
@@ -645,7 +644,7 @@ namespace LANNOTRA
 
 		private void btnClrLatch_Click(object sender, System.EventArgs e)
 		{
-			short ret = mIO.ClearDILatch();
+			mIO.ClearDILatch();
 		}
 
 
@@ -834,13 +833,13 @@ namespace LANNOTRA
 
 		private void btnSetPowerOn_Click(object sender, System.EventArgs e)
 		{
-			short ret = mIO.SetPowerOnValue();
+			mIO.SetPowerOnValue();
 			ReadPowerON();
 		}
 
 		private void btnSetSafeValue_Click(object sender, System.EventArgs e)
 		{
-			short ret= mIO.SetSafeValue();
+			mIO.SetSafeValue();
             ReadSafeValue();
 		}
 

@@ -196,7 +196,7 @@ namespace LANNOTRA
 				LoadUI();
 				// A CProtocol below 1 is the ASCII case, with addresses 0 to 255. Any other
 				// protocol restricts addresses to 1 to 247 and turns off the checksum choice.
-				if(mIO.CProtocol < (byte)1) 
+				if(mIO.CProtocol < 1) 
 				{//ascii
 					txtAddress.Maximum	= 255;
 					txtAddress.Minimum	= 0;
@@ -323,7 +323,7 @@ namespace LANNOTRA
 			triggerIndex	= mIO.SetTriggerTime((short)cboVWTrigger.SelectedIndex);
 			// If either setter returns 0, both indexes are read back from the module so the choice
 			// lists match what it holds.
-			if(freqIndex == (short)0 || triggerIndex == (short)0) { GetVWConfig(); }
+			if(freqIndex == 0 || triggerIndex == 0) { GetVWConfig(); }
 		}
 		//--------------------------------------------
 		private void GetVWConfig()
@@ -333,9 +333,9 @@ namespace LANNOTRA
 			  mIO.GetFreqIndex(ref freqIndex);
 			// The index must lie within the list, which holds 5 frequency items and 16 trigger
 			// items; otherwise SelectedIndex throws ArgumentOutOfRangeException.
-			cboVWFreq.SelectedIndex = (int)freqIndex;
+			cboVWFreq.SelectedIndex = freqIndex;
 			mIO.GetTriggerTime(ref triggerIndex);
-			cboVWTrigger.SelectedIndex = (int)triggerIndex;
+			cboVWTrigger.SelectedIndex = triggerIndex;
 		}
 		//--------------------------------------------
 		private void LoadVer()
@@ -422,11 +422,11 @@ namespace LANNOTRA
 				txtTimeout.Text = mIO.TimeOut.ToString();
 				// The list has at most three items, so protocol 3 is shown at position 2. Values 0
 				// and 1 map directly.
-				if( mIO.CProtocol == 3 ) { cboProtocol.SelectedIndex	= (int)2;}
-				else					{ cboProtocol.SelectedIndex	= (int)mIO.CProtocol;}
+				if( mIO.CProtocol == 3 ) { cboProtocol.SelectedIndex	= 2;}
+				else					{ cboProtocol.SelectedIndex	= mIO.CProtocol;}
 				// NumericUpDown throws if the value is outside the Minimum and Maximum set in the
 				// constructor. That exception is caught below.
-				txtAddress.Value		= (int)mIO.Address;
+				txtAddress.Value		= mIO.Address;
 				// The inverse of the LoadUI order: BaudRate 10 gives position 0 and BaudRate 3
 				// gives position 7. A value outside 3 to 10 gives an invalid position and ends up
 				// in the catch.
@@ -506,7 +506,7 @@ namespace LANNOTRA
 								}
 								else
 								{
-									theName = o.Name.ToString();
+									theName = o.Name;
 									theText	= o.Text;
 									if((theText!="")&&(theText!=null))
 									{
@@ -522,7 +522,7 @@ namespace LANNOTRA
 					}
 					else
 					{
-						theName = cls.Name.ToString();
+						theName = cls.Name;
 						theText	= cls.Text;
 						if((theText!="")&&(theText!=null))
 						{
@@ -648,27 +648,27 @@ namespace LANNOTRA
 				// This reads CProtocol before it is reassigned below, so the test uses the
 				// protocol held before this click.
 				if(mIO.CProtocol > 0)
-					mIO.DataFormat = (byte)0;	// 只能放置0
+					mIO.DataFormat = 0;	// 只能放置0
 
 				// Maps list positions back to parity and stop bit, the reverse of
 				// ShowCommunicationUI.
 				switch(cboParity.SelectedIndex)
 				{
 					case 0:
-						mIO.Parity = (byte)0;
-						mIO.StopBit = (byte)1;
+						mIO.Parity = 0;
+						mIO.StopBit = 1;
 						break;
 					case 1:
-						mIO.Parity = (byte)0;
-						mIO.StopBit = (byte)2;
+						mIO.Parity = 0;
+						mIO.StopBit = 2;
 						break;
 					case 2:
-						mIO.Parity   = (byte)2;
-						mIO.StopBit = (byte)1;
+						mIO.Parity   = 2;
+						mIO.StopBit = 1;
 						break;
 					case 3:
-						mIO.Parity   = (byte)1;
-						mIO.StopBit = (byte)1;
+						mIO.Parity   = 1;
+						mIO.StopBit = 1;
 						break;
 				}
 				// The list position 0, 1 or 2 is stored as the protocol value.
