@@ -268,7 +268,7 @@ namespace LANNOTRA {
 				 for ( int cnt2=0 ; cnt2< devCnt ;cnt2 ++ ) {
 						string key = "Interface_"+ String.Format("{0:00}",cnt) + "_Device_" + String.Format("{0:000}",cnt2)  ;
 						CIO device =  cInterface[cnt2] ;  
-						if ( device.useProtocol==0 ) 
+						if ( device.useProtocol==(short)Var.ProtocolUsed.DCON ) 
 								ini.WriteINI( key ,    "DeviceName" , "I-"+device.module.ID)  ; 
 						else  
 								ini.WriteINI( key ,    "DeviceName" , "M-"+device.module.ID)  ; 
@@ -340,7 +340,7 @@ namespace LANNOTRA {
 								Byte stopbit = 1 ;     
 							    ini.ReadINI( "Interface_"+String.Format("{0:00}",cnt) , "InterfaceType" , "0" , ref tmp)  ;
 							    interfaceType = Convert.ToInt16(tmp) ; 
-							    if (  interfaceType == 0  )  {
+							    if (  interfaceType == (short)Var.InterfaceType.UartInterface  )  {
 										// UART
 										 ini.ReadINI( "Interface_"+String.Format("{0:00}",cnt) , "Port" , "0" , ref tmp)  ;
 										 portIndex = Convert.ToInt16(tmp) ; 

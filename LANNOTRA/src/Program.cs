@@ -36,7 +36,7 @@ namespace LANNOTRA
                 foreach (CIO io in client)
                 {
                     Console.WriteLine("COM" + io.usePort + " address " + io.netAddress + " " + io.module.ID + " "
-                        + Var.protocolStr[io.useProtocol == 3 ? 2 : io.useProtocol] + (io.useChecksum == 1 ? " checksum" : "")
+                        + Var.protocolStr[io.useProtocol == (short)Var.ProtocolUsed.MODBUSASCII ? (int)Var.protocol.MODBUS_ASCII : io.useProtocol] + (io.useChecksum == 1 ? " checksum" : "")
                         + " " + Var.BaudRateSelection[io.useBaudrate] + " baud");
                     found.Add(io);
                 }

@@ -230,7 +230,7 @@ namespace LANNOTRA
 			SearchRun = true  ;			
 
 			if ( PortOpen == true ) {												// port IO open OK	
-				ClearIO( 0 , port ) ;  // search all protocol						// clear all items in comports
+				ClearIO( (short)Var.InterfaceType.UartInterface , port ) ;  // search all protocol						// clear all items in comports
 				if (sOption.startAddress > sOption.endAddress) sOption.startAddress = 0 ;   // avoid address  fault
 
 				for ( short address = sOption.startAddress ; address <= sOption.endAddress ; address ++ ) {  // each address
@@ -250,7 +250,7 @@ namespace LANNOTRA
 										searchedIO.usePort = port ;
 										searchedIO.netAddress = address ;
 										searchedIO.useTimeout = sOption.useTimeout ;
-										searchedIO.useProtocol = 0 ;
+										searchedIO.useProtocol = (short)Var.ProtocolUsed.DCON ;
 										searchedIO.useChecksum = 0 ;
 										searchedIO.useBaudrate = baudIndex ;
 										searchedIO.useDataBit = 8 ;
@@ -269,7 +269,7 @@ namespace LANNOTRA
 										searchedIO.usePort = port ;
 										searchedIO.netAddress = address ;
 										searchedIO.useTimeout = sOption.useTimeout ;
-										searchedIO.useProtocol = 0 ;
+										searchedIO.useProtocol = (short)Var.ProtocolUsed.DCON ;
 										searchedIO.useChecksum = 0 ;
 										searchedIO.useBaudrate = baudIndex ;
 										searchedIO.useDataBit = 8 ;
@@ -288,7 +288,7 @@ namespace LANNOTRA
 										searchedIO.usePort = port ;
 										searchedIO.netAddress = address ;
 										searchedIO.useTimeout = sOption.useTimeout ;
-										searchedIO.useProtocol = 0 ;
+										searchedIO.useProtocol = (short)Var.ProtocolUsed.DCON ;
 										searchedIO.useChecksum = 0 ;
 										searchedIO.useBaudrate = baudIndex ;
 										searchedIO.useDataBit = 8 ;
@@ -307,7 +307,7 @@ namespace LANNOTRA
 										searchedIO.usePort = port ;
 										searchedIO.netAddress = address ;
 										searchedIO.useTimeout = sOption.useTimeout ;
-										searchedIO.useProtocol = 0 ;
+										searchedIO.useProtocol = (short)Var.ProtocolUsed.DCON ;
 										searchedIO.useChecksum = 0 ;
 										searchedIO.useBaudrate = baudIndex ;
 										searchedIO.useDataBit = 8 ;
@@ -329,7 +329,7 @@ namespace LANNOTRA
 										searchedIO.usePort = port ;
 										searchedIO.netAddress = address ;
 										searchedIO.useTimeout = sOption.useTimeout ;
-										searchedIO.useProtocol = 0 ;
+										searchedIO.useProtocol = (short)Var.ProtocolUsed.DCON ;
 										searchedIO.useBaudrate = baudIndex ;
 										searchedIO.useDataBit = 8 ;
 										searchedIO.useParity = 0 ;
@@ -348,7 +348,7 @@ namespace LANNOTRA
 										searchedIO.usePort = port ;
 										searchedIO.netAddress = address ;
 										searchedIO.useTimeout = sOption.useTimeout ;
-										searchedIO.useProtocol = 0 ;
+										searchedIO.useProtocol = (short)Var.ProtocolUsed.DCON ;
 										searchedIO.useBaudrate = baudIndex ;
 										searchedIO.useDataBit = 8 ;
 										searchedIO.useParity = 0 ;
@@ -367,7 +367,7 @@ namespace LANNOTRA
 										searchedIO.usePort = port ;
 										searchedIO.netAddress = address ;
 										searchedIO.useTimeout = sOption.useTimeout ;
-										searchedIO.useProtocol = 0 ;
+										searchedIO.useProtocol = (short)Var.ProtocolUsed.DCON ;
 										searchedIO.useBaudrate = baudIndex ;
 										searchedIO.useDataBit = 8 ;
 										searchedIO.useParity = 2 ;
@@ -386,7 +386,7 @@ namespace LANNOTRA
 										searchedIO.usePort = port ;
 										searchedIO.netAddress = address ;
 										searchedIO.useTimeout = sOption.useTimeout ;
-										searchedIO.useProtocol = 0 ;
+										searchedIO.useProtocol = (short)Var.ProtocolUsed.DCON ;
 										searchedIO.useBaudrate = baudIndex ;
 										searchedIO.useDataBit = 8 ;
 										searchedIO.useParity = 1 ;
@@ -408,7 +408,7 @@ namespace LANNOTRA
 									searchedIO.usePort = port ;
 									searchedIO.netAddress = address ;
 									searchedIO.useTimeout = sOption.useTimeout ;
-									searchedIO.useProtocol = 1 ;
+									searchedIO.useProtocol = (short)Var.ProtocolUsed.MODBUSRTU ;
 									searchedIO.useBaudrate = baudIndex ;
 									searchedIO.useDataBit = 8 ;
 									searchedIO.useParity = 0 ;
@@ -427,7 +427,7 @@ namespace LANNOTRA
 									searchedIO.usePort = port ;
 									searchedIO.netAddress = address ;
 									searchedIO.useTimeout = sOption.useTimeout ;
-									searchedIO.useProtocol = 1 ;
+									searchedIO.useProtocol = (short)Var.ProtocolUsed.MODBUSRTU ;
 									searchedIO.useBaudrate = baudIndex ;
 									searchedIO.useDataBit = 8 ;
 									searchedIO.useParity = 0 ;
@@ -446,7 +446,7 @@ namespace LANNOTRA
 									searchedIO.usePort = port ;
 									searchedIO.netAddress = address ;
 									searchedIO.useTimeout = sOption.useTimeout ;
-									searchedIO.useProtocol = 1;
+									searchedIO.useProtocol = (short)Var.ProtocolUsed.MODBUSRTU;
 									searchedIO.useBaudrate = baudIndex ;
 									searchedIO.useDataBit = 8 ;
 									searchedIO.useChecksum = 0 ;
@@ -465,7 +465,7 @@ namespace LANNOTRA
 									searchedIO.usePort = port ;
 									searchedIO.netAddress = address ;
 									searchedIO.useTimeout = sOption.useTimeout ;
-									searchedIO.useProtocol = 1 ;
+									searchedIO.useProtocol = (short)Var.ProtocolUsed.MODBUSRTU ;
 									searchedIO.useBaudrate = baudIndex ;
 									searchedIO.useDataBit = 8 ;
 									searchedIO.useChecksum = 0 ;
@@ -489,7 +489,7 @@ namespace LANNOTRA
 									searchedIO.usePort = port ;
 									searchedIO.netAddress = address ;
 									searchedIO.useTimeout = sOption.useTimeout ;
-									searchedIO.useProtocol = 3 ;
+									searchedIO.useProtocol = (short)Var.ProtocolUsed.MODBUSASCII ;
 									searchedIO.useBaudrate = baudIndex ;
 									searchedIO.useDataBit = 8 ;
 									searchedIO.useParity = 0 ;
@@ -508,7 +508,7 @@ namespace LANNOTRA
 									searchedIO.usePort = port ;
 									searchedIO.netAddress = address ;
 									searchedIO.useTimeout = sOption.useTimeout ;
-									searchedIO.useProtocol = 3 ;
+									searchedIO.useProtocol = (short)Var.ProtocolUsed.MODBUSASCII ;
 									searchedIO.useBaudrate = baudIndex ;
 									searchedIO.useDataBit = 8 ;
 									searchedIO.useParity = 0 ;
@@ -527,7 +527,7 @@ namespace LANNOTRA
 									searchedIO.usePort = port ;
 									searchedIO.netAddress = address ;
 									searchedIO.useTimeout = sOption.useTimeout ;
-									searchedIO.useProtocol = 3 ;
+									searchedIO.useProtocol = (short)Var.ProtocolUsed.MODBUSASCII ;
 									searchedIO.useBaudrate = baudIndex ;
 									searchedIO.useDataBit = 8 ;
 									searchedIO.useParity = 2 ;
@@ -546,7 +546,7 @@ namespace LANNOTRA
 									searchedIO.usePort = port ;
 									searchedIO.netAddress = address ;
 									searchedIO.useTimeout = sOption.useTimeout ;
-									searchedIO.useProtocol = 3 ;
+									searchedIO.useProtocol = (short)Var.ProtocolUsed.MODBUSASCII ;
 									searchedIO.useBaudrate = baudIndex ;
 									searchedIO.useDataBit = 8 ;
 									searchedIO.useParity = 1 ;

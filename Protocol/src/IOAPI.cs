@@ -61,7 +61,7 @@ namespace LANNOTRA
                     ClientInterface temp = InterfaceContainer[i];
                     if (temp != null)
                     {
-                        if ((temp.interfaceType == 0) && (temp.portIndex == port))
+                        if ((temp.interfaceType == (short)Var.InterfaceType.UartInterface) && (temp.portIndex == port))
                         {
                             ifExist = true;
 
@@ -122,7 +122,7 @@ namespace LANNOTRA
                     }
                     _ioPort.DiscardInBuffer();
                     _ioPort.DiscardOutBuffer();
-                    ClientInterface ifA = new ClientInterface(0, port, null, _ioPort);
+                    ClientInterface ifA = new ClientInterface((short)Var.InterfaceType.UartInterface, port, null, _ioPort);
                     InterfaceContainer.Add(ifA);
                 }
             }
@@ -151,7 +151,7 @@ namespace LANNOTRA
                 for (int i = 0; i < InterfaceContainer.Count; i++)
                 {
                     ClientInterface temp = InterfaceContainer[i];
-                    if ((temp.interfaceType == 0) && (temp.portIndex == port))
+                    if ((temp.interfaceType == (short)Var.InterfaceType.UartInterface) && (temp.portIndex == port))
                     {
                         if (temp._IOPort.IsOpen == false)
                         {
@@ -176,7 +176,7 @@ namespace LANNOTRA
                         _ioPort.Open();
                         _ioPort.DiscardInBuffer();
                         _ioPort.DiscardOutBuffer();
-                        ClientInterface ifU = new ClientInterface(0, port, null, _ioPort);
+                        ClientInterface ifU = new ClientInterface((short)Var.InterfaceType.UartInterface, port, null, _ioPort);
                         InterfaceContainer.Add(ifU);
                     }
                     catch (IOException e)
@@ -213,7 +213,7 @@ namespace LANNOTRA
             for (int i = 0; i < InterfaceContainer.Count; i++)
             {
                 ClientInterface temp = InterfaceContainer[i];
-                if ((temp.interfaceType == 0) && (temp.portIndex == port))
+                if ((temp.interfaceType == (short)Var.InterfaceType.UartInterface) && (temp.portIndex == port))
                 {
                     return false;
                 }
@@ -226,7 +226,7 @@ namespace LANNOTRA
                 _ioPort.DataBits = databit;
                 _ioPort.StopBits = (StopBits)stopbit;
                 _ioPort.Parity = (Parity)parity;
-                ClientInterface ifA = new ClientInterface(0, port, null, _ioPort);
+                ClientInterface ifA = new ClientInterface((short)Var.InterfaceType.UartInterface, port, null, _ioPort);
 
                 InterfaceContainer.Add(ifA);
             }

@@ -279,19 +279,19 @@ namespace LANNOTRA
 				// ignored.
 				switch(grade)
 				{
-					case 0:
-					case 4: 
+					case (int)Var.trace_grade.TRACE_LEVEL_INFORMATION:
+					case (int)Var.trace_grade.TRACE_LEVEL_VERBOSE: 
 						if (this.ckLogOption.Checked == true)
 						{
 							lstEvent.Items.Add(title + "==>" + message);
 						}
 						statusBar.Text = (title + "==>" + message);
 						break;
-					case 1 :
+					case (int)Var.trace_grade.TRACE_LEVEL_ERROR:
 						MessageBox.Show(message, title);
 						lstEvent.Items.Add(title + "==>" + message);
 						break;
-					case 2 :		
+					case (int)Var.trace_grade.TRACE_LEVEL_CONFIG:		
 						if (this.ckLogOption.Checked == true)
 						{
 							lstEvent.Items.Add(title + "==>" + message);
@@ -300,11 +300,11 @@ namespace LANNOTRA
 						runFlag = false;
 						this.Close();
 						break;
-					case 3 :
+					case (int)Var.trace_grade.TRACE_LEVEL_CONFIGERROR:
 						lstEvent.Items.Add(title + "==>" + message);
 						MessageBox.Show(Var.communicationConfigError, message);
 						break;
-					case 5 :
+					case (int)Var.trace_grade.TRACE_LEVEL_POSSIBLEADDRESSERROR:
 						MessageBox.Show(Var.possibleInitConfigInfo, title);
 						lstEvent.Items.Add(title + "==>" + message);
 						break;
@@ -359,18 +359,18 @@ namespace LANNOTRA
 				// Protocol type.
 				if(protocol == -1 || protocol == 0) 
 				{ 
-					cboProtocol.Items.Add(Var.protocolStr[0]);
+					cboProtocol.Items.Add(Var.protocolStr[(int)Var.protocol.DCON]);
 				}
 				else if(protocol == 1) 
 				{
-					cboProtocol.Items.Add(Var.protocolStr[0]);
-					cboProtocol.Items.Add(Var.protocolStr[1]);
+					cboProtocol.Items.Add(Var.protocolStr[(int)Var.protocol.DCON]);
+					cboProtocol.Items.Add(Var.protocolStr[(int)Var.protocol.MODBUS_RTU]);
 				}
 				else if(protocol == 3) 
 				{
-					cboProtocol.Items.Add(Var.protocolStr[0]);
-					cboProtocol.Items.Add(Var.protocolStr[1]);
-					cboProtocol.Items.Add(Var.protocolStr[2]);
+					cboProtocol.Items.Add(Var.protocolStr[(int)Var.protocol.DCON]);
+					cboProtocol.Items.Add(Var.protocolStr[(int)Var.protocol.MODBUS_RTU]);
+					cboProtocol.Items.Add(Var.protocolStr[(int)Var.protocol.MODBUS_ASCII]);
 				}
 
 				// Adds baud entries from table index 10 down to 3, giving eight items. List
@@ -381,8 +381,8 @@ namespace LANNOTRA
 				{
 					cboBaudrate.Items.Add(Var.BaudRateSelection[i].ToString());
 				}
-				cboChecksum.Items.Add(Var.checksumStr[0]);
-				cboChecksum.Items.Add(Var.checksumStr[1]);
+				cboChecksum.Items.Add(Var.checksumStr[(int)Var.checksum.CHECKSUM_DISABLED]);
+				cboChecksum.Items.Add(Var.checksumStr[(int)Var.checksum.CHECKSUM_ENABLED]);
 
 				// Parity
 				for (int i = 0; i < 4; i++)
