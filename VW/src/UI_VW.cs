@@ -79,7 +79,7 @@ namespace LANNOTRA
 		private System.Windows.Forms.Label lbParity;
 		private System.Windows.Forms.ComboBox cboParity;
 		private System.Windows.Forms.Button btnSetting;
-		private System.Windows.Forms.TabControl tabAI15;
+		private System.Windows.Forms.TabControl tabVW;
 		private System.Windows.Forms.TabPage tbConfiguration;
 		private System.Windows.Forms.NumericUpDown txtAddress;
 		private System.Windows.Forms.Label lbChecksum;
@@ -845,7 +845,7 @@ namespace LANNOTRA
 			this.lbParity = new System.Windows.Forms.Label();
 			this.cboParity = new System.Windows.Forms.ComboBox();
 			this.btnSetting = new System.Windows.Forms.Button();
-			this.tabAI15 = new System.Windows.Forms.TabControl();
+			this.tabVW = new System.Windows.Forms.TabControl();
 			this.tbConfiguration = new System.Windows.Forms.TabPage();
 			this.cboVWTrigger = new System.Windows.Forms.ComboBox();
 			this.lbVWTrigger = new System.Windows.Forms.Label();
@@ -865,7 +865,7 @@ namespace LANNOTRA
 			tbVW.SuspendLayout();
 			tbEvent.SuspendLayout();
 			tbAbout.SuspendLayout();
-			tabAI15.SuspendLayout();
+			tabVW.SuspendLayout();
 			tbConfiguration.SuspendLayout();
 			this.SuspendLayout();
 			// 
@@ -1682,17 +1682,17 @@ namespace LANNOTRA
 			this.btnSetting.Text = "Set";
 			this.btnSetting.Click += new System.EventHandler(this.btnSetting_Click);
 			// 
-			// tabAI15
+			// tabVW
 			// 
-			this.tabAI15.Controls.Add(this.tbConfiguration);
-			this.tabAI15.Controls.Add(this.tbVW);
-			this.tabAI15.Controls.Add(this.tbEvent);
-			this.tabAI15.Controls.Add(this.tbAbout);
-			this.tabAI15.Location = new System.Drawing.Point(4, 2);
-			this.tabAI15.Name = "tabAI15";
-			this.tabAI15.SelectedIndex = 0;
-			this.tabAI15.Size = new System.Drawing.Size(524, 291);
-			this.tabAI15.TabIndex = 62;
+			this.tabVW.Controls.Add(this.tbConfiguration);
+			this.tabVW.Controls.Add(this.tbVW);
+			this.tabVW.Controls.Add(this.tbEvent);
+			this.tabVW.Controls.Add(this.tbAbout);
+			this.tabVW.Location = new System.Drawing.Point(4, 2);
+			this.tabVW.Name = "tabVW";
+			this.tabVW.SelectedIndex = 0;
+			this.tabVW.Size = new System.Drawing.Size(524, 291);
+			this.tabVW.TabIndex = 62;
 			// 
 			// tbConfiguration
 			// 
@@ -1860,7 +1860,7 @@ namespace LANNOTRA
 			this.AutoScroll = true;
 			this.ClientSize = new System.Drawing.Size(529, 348);
 			this.Controls.Add(this.btnExit);
-			this.Controls.Add(this.tabAI15);
+			this.Controls.Add(this.tabVW);
 			this.Controls.Add(this.statusBar);
 			this.Name = "UI_VW";
 			this.Text = "frmVW";
@@ -1870,7 +1870,7 @@ namespace LANNOTRA
 			tbVW.ResumeLayout(false);
 			tbEvent.ResumeLayout(false);
 			tbAbout.ResumeLayout(false);
-			tabAI15.ResumeLayout(false);
+			tabVW.ResumeLayout(false);
 			tbConfiguration.ResumeLayout(false);
 			this.ResumeLayout(false);
 
