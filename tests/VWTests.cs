@@ -139,8 +139,14 @@ namespace LANNOTRA.Tests
         {
             CIO io = Dialogs.Module("VW08", 0, 6);
             io.slotLocate = 1;
-            Open(io, true, form => Assert.False(Dialogs.Find(form, "cboBaudrate").Enabled));
-            Assert.Equal(new[] { "%0000400600", "~00F0", "~00VF0", "~00VT0" }, Dialogs.SlotCommands(1, "VW08"));
+            Open(io, true, form =>
+            {
+                Assert.False(Dialogs.Find(form, "cboBaudrate").Enabled);
+                ((ComboBox)Dialogs.Find(form, "cboVWTrigger")).SelectedIndex = 3;
+                ((ComboBox)Dialogs.Find(form, "cboVWFreq")).SelectedIndex = 1;
+                Dialogs.Click(form, "btnSetting");
+            });
+            Assert.Equal(new[] { "%0000400600", "~00F0", "~00VF1", "~00VT3" }, Dialogs.SlotCommands(1, "VW08"));
         }
     }
 }

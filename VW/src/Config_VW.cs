@@ -9,6 +9,9 @@ namespace LANNOTRA
     /// </summary>
     public class Config_VW : Config_IO
     {
+        private short freqIndex = 0;
+        private short triggerTime = 0;
+
         public Config_VW(CIO io, bool ifOffline) : base(io, ifOffline)
         {
         }
@@ -18,11 +21,15 @@ namespace LANNOTRA
         /// </summary>
         public short GetFreqIndex(ref short index)
         {
-            return QueryHex("Read Frequency Range", "~" + AA + "VF", ref index);
+            short error = QueryHex("Read Frequency Range", "~" + AA + "VF", ref index);
+            if (error == 0)
+                freqIndex = index;
+            return error;
         }
 
         public short SetFreqIndex(short index)
         {
+            freqIndex = index;
             return Command("Set Frequency Range", "~" + AA + "VF" + index);
         }
 
@@ -31,11 +38,15 @@ namespace LANNOTRA
         /// </summary>
         public short GetTriggerTime(ref short index)
         {
-            return QueryHex("Read Trigger Time", "~" + AA + "VT", ref index);
+            short error = QueryHex("Read Trigger Time", "~" + AA + "VT", ref index);
+            if (error == 0)
+                triggerTime = index;
+            return error;
         }
 
         public short SetTriggerTime(short index)
         {
+            triggerTime = index;
             return Command("Set Trigger Time", "~" + AA + "VT" + index.ToString("X"));
         }
 
@@ -76,15 +87,14 @@ namespace LANNOTRA
 
         protected override void AutoConfigCmd(ArrayList cmd, ArrayList name, ArrayList descr)
         {
-            short freq = 0, trigger = 0;
-            GetFreqIndex(ref freq);
-            GetTriggerTime(ref trigger);
-            cmd.Add("~" + AA + "VF" + freq);
+            GetFreqIndex(ref freqIndex);
+            GetTriggerTime(ref triggerTime);
+            cmd.Add("~" + AA + "VF" + freqIndex);
             name.Add("FrequencyRange");
-            descr.Add("Frequency range " + freq);
-            cmd.Add("~" + AA + "VT" + trigger.ToString("X"));
+            descr.Add("Frequency range " + freqIndex);
+            cmd.Add("~" + AA + "VT" + triggerTime.ToString("X"));
             name.Add("TriggerTime");
-            descr.Add("Trigger time " + trigger);
+            descr.Add("Trigger time " + triggerTime);
         }
     }
 }
